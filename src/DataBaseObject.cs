@@ -5,6 +5,17 @@ using System.Data.SqlClient;
 namespace SyveRen
 {
 	/// <summary>
+	/// What InitPropertyFunc is asked to do with a row: read it into the object, write the object
+	/// into it, or fill a row that is being inserted.
+	/// </summary>
+	public enum OperationState
+	{
+		Read,
+		Write,
+		InsertingNew
+	}
+
+	/// <summary>
 	/// Maps one row of a SELECT result to an object. Subclasses override InitPropertyFunc to copy
 	/// fields between the row and their properties, and the command builder generates the insert,
 	/// update and delete commands from the query.

@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace SyveRen.Tests
+{
+	/// <summary>
+	/// Runs test code on one UI thread and drives the modal forms it opens: a timer on that thread
+	/// hands every newly shown form to the first waiting step that takes its type. Message boxes
+	/// nobody waits for are closed with their default answer; every message text is recorded.
+	/// </summary>
+	public static class Ui
+	{
+		static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+		static readonly List<KeyValuePair<Type, Action<Form>>> steps = new List<KeyValuePair<Type, Action<Form>>>();
+		static readonly HashSet<Form> seen = new HashSet<Form>();
+		public static readonly List<string> Messages = new List<string>();
+
+		static Ui()
+		{
+			Thread t = new Thread(() =>
+			{
+				var timer = new System.Windows.Forms.Timer { Interval = 50 };
+				timer.Tick += (s, e) => Poll();
+				timer.Start();
+				foreach (Action a in work.GetConsumingEnumerable())
+					a();
+			});
+			t.IsBackground = true;
+			t.SetApartmentState(ApartmentState.STA);
+			t.Start();
+		}
+
+		/// <summary>Runs the action on the UI thread and waits for it, passing on its exception.</summary>
+		public static void Run(Action action)
+		{
+			Exception error = null;
+			ManualResetEventSlim done = new ManualResetEventSlim();
+			work.Add(() =>
+			{
+				try { action(); }
+				catch (Exception e) { error = e; }
+				finally
+				{
+					steps.Clear();
+					done.Set();
+				}
+			});
+			if (!done.Wait(TimeSpan.FromMinutes(2)))
+				throw new TimeoutException("the UI thread is still busy: " + string.Join(" | ", Messages));
+			if (error != null)
+				throw new Exception("on the UI thread", error);
+		}
+
+		/// <summary>The next shown form of type T gets the step (queued in order of the calls).</summary>
+		public static void When<T>(Action<T> step) where T : Form
+		{
+			steps.Add(new KeyValuePair<Type, Action<Form>>(typeof(T), f => step((T)f)));
+		}
+
+		/// <summary>The next message box is answered with the result and its text kept.</summary>
+		public static void Answer(DialogResult result)
+		{
+			steps.Add(new KeyValuePair<Type, Action<Form>>(MessageBoxType, f => f.DialogResult = result));
+		}
+
+		static readonly Type MessageBoxType = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
+
+		static void Poll()
+		{
+			foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+			{
+				if (!f.Visible || seen.Contains(f))
+					continue;
+				seen.Add(f);
+				bool box = f.GetType() == MessageBoxType;
+				if (box)
+					Messages.Add((string)MessageBoxType.GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+				int i = steps.FindIndex(s => s.Key.IsInstanceOfType(f));
+				if (i >= 0)
+				{
+					Action<Form> step = steps[i].Value;
+					steps.RemoveAt(i);
+					f.BeginInvoke((Action)(() => step(f)));
+				}
+				else if (box)
+					f.BeginInvoke((Action)(() => f.Close()));
+			}
+			seen.RemoveWhere(f => f.IsDisposed || !f.Visible);
+		}
+
+		/// <summary>A private field of a form, such as one of its controls.</summary>
+		public static T Get<T>(object form, string name)
+		{
+			return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+		}
+
+		/// <summary>Clicks a button of the form as the user does.</summary>
+		public static void Click(Form form, string button)
+		{
+			Get<Button>(form, button).PerformClick();
+		}
+	}
+}
