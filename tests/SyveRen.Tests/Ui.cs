@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -91,6 +92,54 @@ namespace SyveRen.Tests
 					f.BeginInvoke((Action)(() => f.Close()));
 			}
 			seen.RemoveWhere(f => f.IsDisposed || !f.Visible);
+		}
+
+		/// <summary>
+		/// Starts the program's main window as Program.Main does, answers its connection dialog
+		/// with the database's server, then runs the test in the loaded window and closes it.
+		/// </summary>
+		public static void MainWindow(Database db, Action<MainForm> test)
+		{
+			Run(() =>
+			{
+				Messages.Clear();
+				When<ConnectionForm>(f =>
+				{
+					Get<TextBox>(f, "textBoxServer").Text = db.Server;
+					Get<TextBox>(f, "textBoxDatabase").Text = "pbx";
+					Get<TextBox>(f, "textBoxLogin").Text = "sa";
+					Get<TextBox>(f, "textBoxPassword").Text = "sa";
+					Click(f, "buttonOk");
+				});
+				MainForm main = new MainForm();
+				ExceptionDispatchInfo error = null;
+				main.Shown += (s, e) => main.BeginInvoke((Action)(() =>
+				{
+					try { test(main); }
+					catch (Exception x) { error = ExceptionDispatchInfo.Capture(x); }
+					finally { main.Close(); }
+				}));
+				main.ShowDialog();
+				main.Dispose();
+				if (error != null)
+					error.Throw();
+			});
+		}
+
+		/// <summary>The texts of a list's rows, each row's cells joined by " | ".</summary>
+		public static string[] Rows(Form form, string list)
+		{
+			return Get<ListView>(form, list).Items.Cast<ListViewItem>()
+				.Select(i => string.Join(" | ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text))).ToArray();
+		}
+
+		/// <summary>Selects the row whose first cell has the text, as a click on it does.</summary>
+		public static void Select(Form form, string list, string text)
+		{
+			ListView lv = Get<ListView>(form, list);
+			ListViewItem item = lv.Items.Cast<ListViewItem>().First(i => i.Text == text);
+			item.Selected = true;
+			item.Focused = true;
 		}
 
 		/// <summary>A private field of a form, such as one of its controls.</summary>
