@@ -261,7 +261,7 @@ namespace SyveRen
             this.comboBoxGw.DataSource = this.ds_extroute.Tables["ExtGateways"];
             this.comboBoxGw.ValueMember = "Id";
             this.comboBoxGw.DisplayMember = "GwName";
-            this.comboBoxGw.SelectedValue = this.row_extroute["GwId"].ToString();
+            this.comboBoxGw.SelectedValue = this.row_extroute["GwId"];
         }
 
         private IContainer components;

@@ -41,7 +41,7 @@ namespace SyveRen
 		private void EditGrPhUser_Load(object sender, System.EventArgs e)
 		{
 			try  {
-				SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM GroupRoutes WHERE Id=@Id",sqlconnect);
+				SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM GroupRoutes WHERE PhoneId=@Id",sqlconnect);
 				cmd.Parameters.AddWithValue("@Id", GrPhoneId);
 				int count = (int)cmd.ExecuteScalar();
 				if( count >= 16 )  {

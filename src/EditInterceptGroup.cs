@@ -64,9 +64,8 @@ namespace SyveRen
             }
             try
             {
-                // The check also counts the group's own row, so saving an unchanged name on an
-                // existing group is refused as a duplicate.
-                SqlCommand comm = new SqlCommand("SELECT COUNT(*) FROM InterceptGroup WHERE GroupName=@GroupName AND DepartmentId="+DepartId, sqlconnect);
+                // The group's own row is left out, so an unchanged name can be saved.
+                SqlCommand comm = new SqlCommand("SELECT COUNT(*) FROM InterceptGroup WHERE GroupName=@GroupName AND DepartmentId="+DepartId+" AND Id<>"+InterGrId, sqlconnect);
                 comm.Parameters.AddWithValue("@GroupName", textBoxName.Text);
                 // COUNT(*) comes back as an int, so the cast holds; any match in the department
                 // rejects the name.

@@ -370,6 +370,7 @@ namespace SyveRen
 			this.listViewAniTransform.View = System.Windows.Forms.View.Details;
 			this.listViewAniTransform.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.listViewAniTransform_MouseDoubleClick);
 			this.listViewAniTransform.SelectedIndexChanged += new System.EventHandler(this.listViewAniTransform_SelectedIndexChanged);
+			this.listViewAniTransform.KeyDown += new System.Windows.Forms.KeyEventHandler(this.listViewAniTransform_KeyDown);
 			// 
 			// columnHeader34
 			// 
@@ -434,6 +435,7 @@ namespace SyveRen
 			this.listViewAniRules.View = System.Windows.Forms.View.Details;
 			this.listViewAniRules.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.listViewAniRules_MouseDoubleClick);
 			this.listViewAniRules.SelectedIndexChanged += new System.EventHandler(this.listViewAniRules_SelectedIndexChanged);
+			this.listViewAniRules.KeyDown += new System.Windows.Forms.KeyEventHandler(this.listViewAniRules_KeyDown);
 			// 
 			// columnHeader28
 			// 

@@ -106,9 +106,12 @@ namespace SyveRen
 				int DepartmentId = DepartId;
 				// An index at or beyond the dataset's row count means a row that is not backed by
 				// data, so RouteId stays 0 and the dialog creates a new route. Column 6 holds the
-				// route id.
+				// route id and column 7 its department, so a global route opens read-only.
 				if (SelectedRoutePlanIndx < ds_routeplan.Tables["Routes"].Rows.Count)
+				{
 					RouteId = int.Parse (listViewRoutePlan.Items[SelectedRoutePlanIndx].SubItems[6].Text);
+					DepartmentId = int.Parse (listViewRoutePlan.Items[SelectedRoutePlanIndx].SubItems[7].Text);
+				}
 
 				EditRoute RouteDlg = new EditRoute (sqlconnect, DepartmentId, RouteId);
 				if (RouteDlg.ShowDialog().Equals(DialogResult.OK) == true)
@@ -259,7 +262,7 @@ namespace SyveRen
 					MessageBox.Show("Шлюз 'FaxVoiceServer' удалять нельзя");
 					return;
 				}
-				string gwName = listViewIntGateway.Items[SelectedIntGwIndx].SubItems[4].Text.ToString();
+				string gwName = listViewIntGateway.Items[SelectedIntGwIndx].Text;
 				int GwId = int.Parse (listViewIntGateway.Items[SelectedIntGwIndx].SubItems[4].Text.ToString());
 				
 				// Asks for confirmation and returns without deleting if the user declines. The
