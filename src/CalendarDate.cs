@@ -7,8 +7,8 @@ using System.Data.SqlClient;
 namespace SyveRen
 {
     /// <summary>
-    /// One calendar day for one department. The lookup constructors match rows by day and month
-    /// only, and the year is never stored. The type is kept as an int matching DayTypes, with -1
+    /// One calendar day for one department. The lookup constructors match rows by day, month and
+    /// department, and the year is never stored. The type is kept as an int matching DayTypes, with -1
     /// meaning DefaultValue. Every constructor leaves needSaveFlag false, so a fresh entry writes
     /// nothing until its type is changed.
     /// </summary>
@@ -33,9 +33,10 @@ namespace SyveRen
             SqlCommand command = new SqlCommand("", _sqlConn);
             try
             {
-                command.CommandText = "SELECT TOP 1 id FROM InCallRouteCalendar WHERE Day=@Day AND Month=@Month;";
+                command.CommandText = "SELECT TOP 1 id FROM InCallRouteCalendar WHERE Day=@Day AND Month=@Month AND DepartmentId=@DepartmentId;";
                 command.Parameters.AddWithValue("@Day", _date.Day);
                 command.Parameters.AddWithValue("@Month", _date.Month);
+                command.Parameters.AddWithValue("@DepartmentId", _departId);
                 // ExecuteScalar returns null when no row matches. The resulting -1 marks the day
                 // as not stored, which makes SaveData choose INSERT.
                 _id = (int) (command.ExecuteScalar() ?? -1);
@@ -70,9 +71,10 @@ namespace SyveRen
             SqlCommand command = new SqlCommand("", _sqlConn);
             try
             {
-                command.CommandText = "SELECT TOP 1 id FROM InCallRouteCalendar WHERE Day=@Day AND Month=@Month;";
+                command.CommandText = "SELECT TOP 1 id FROM InCallRouteCalendar WHERE Day=@Day AND Month=@Month AND DepartmentId=@DepartmentId;";
                 command.Parameters.AddWithValue("@Day", _date.Day);
                 command.Parameters.AddWithValue("@Month", _date.Month);
+                command.Parameters.AddWithValue("@DepartmentId", _departId);
                 _id = (int) (command.ExecuteScalar() ?? -1);
             }
             catch(SqlException)

@@ -94,7 +94,7 @@ namespace SyveRen
 						// differs, so a bad Month is caught on every row.
 						if(date.Day == ((int)grow["Day"] ) & date.Month == ((int)grow["Month"]))
 						{
-							day = new CalendarDate(date,_departId,_sqlConn);
+							day = new CalendarDate(date,-1,_sqlConn);
 						}
 					} 
 					catch

@@ -68,6 +68,97 @@ namespace SyveRen
                 InitIntRoutes(departid);
             }
         }
+        private void listViewInPhones_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            if (listViewInPhones.SelectedIndices.Count > 0)
+            {
+                SelectedInPhonesIndx = listViewInPhones.SelectedIndices[0];
+                InitInRoutes(int.Parse(listViewInPhones.Items[SelectedInPhonesIndx].SubItems[2].Text));
+            }
+            else
+            {
+                SelectedInPhonesIndx = -1;
+                listViewInRoute.Items.Clear();
+            }
+        }
+        private void listViewInRoute_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            if (listViewInRoute.SelectedIndices.Count > 0)
+                SelectedInRouteIndx = listViewInRoute.SelectedIndices[0];
+            else
+                SelectedInRouteIndx = -1;
+        }
+        private void EditInRoutes(int inrouteid)
+        {
+            if (SelectedInPhonesIndx == -1)
+            {
+                return;
+            }
+            int phoneid = int.Parse(listViewInPhones.Items[SelectedInPhonesIndx].SubItems[2].Text);
+            EditInRoute einroute = new EditInRoute(sqlconnect, DepartId, phoneid, inrouteid);
+            if (einroute.ShowDialog().Equals(DialogResult.OK))
+            {
+                InitInRoutes(phoneid);
+            }
+            SetSelectedItem(listViewInRoute, inrouteid, 3);
+        }
+        private void buttonAddInRoute_Click(object sender, System.EventArgs e)
+        {
+            EditInRoutes(0);
+        }
+        private void buttonEditInRoute_Click(object sender, System.EventArgs e)
+        {
+            if (SelectedInRouteIndx != -1)
+            {
+                int id = 0;
+                if (SelectedInRouteIndx < ds_inroute.Tables["InCallRoute"].Rows.Count)
+                    id = int.Parse(listViewInRoute.Items[SelectedInRouteIndx].SubItems[3].Text);
+                EditInRoutes(id);
+            }
+        }
+        private void listViewInRoute_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            buttonEditInRoute_Click(sender, e);
+        }
+        private void buttonDelInRoute_Click(object sender, System.EventArgs e)
+        {
+            if (SelectedInPhonesIndx != -1 && SelectedInRouteIndx != -1)
+            {
+                if (listViewInRoute.Items[SelectedInRouteIndx].Text == "...")
+                {
+                    return;
+                }
+                try
+                {
+                    SqlCommand sqlcomm = new SqlCommand("DELETE InCallRoute WHERE Id=@Id", sqlconnect);
+                    sqlcomm.Parameters.AddWithValue("@Id", int.Parse(listViewInRoute.Items[SelectedInRouteIndx].SubItems[3].Text));
+                    sqlcomm.ExecuteNonQuery();
+                    // удаление устаревших профилей времени
+                    sqlcomm.CommandText = @"DELETE FROM InCallRouteTimeProfiles WHERE id!=1 AND id NOT IN (SELECT TimeProfileId FROM InCallRoute)";
+                    sqlcomm.ExecuteNonQuery();
+                }
+                catch (Exception exeppt)
+                {
+                    MessageBox.Show(exeppt.ToString());
+                }
+                InitInRoutes(int.Parse(listViewInPhones.Items[SelectedInPhonesIndx].SubItems[2].Text));
+            }
+        }
+        private void listViewInRoute_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+        {
+            if (e.KeyValue == 46)
+            {
+                buttonDelInRoute_Click(sender, e);
+            }
+            else if (e.KeyValue == 13)
+            {
+                buttonEditInRoute_Click(sender, e);
+            }
+            else if (e.KeyValue == 45)
+            {
+                buttonAddInRoute_Click(sender, e);
+            }
+        }
         private void listViewIntRoutes_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.KeyValue == 46)

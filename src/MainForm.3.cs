@@ -126,6 +126,7 @@ namespace SyveRen
       InitGrIntercept(DepartId);
       InitWav(DepartId);
       InitIntRoutes(DepartId);
+      InitInPhones();
     }
     
     #region Pervilegies
@@ -510,7 +511,7 @@ namespace SyveRen
         listViewConfPhones.Items.Add(temp);
       }
       listViewConfPhones.Items.Add("...");
-      SelectedGrPhonesIndx = -1;
+      SelectedConfPhonesIndx = -1;
     }
 
     private void InitConfPhUsers(int id)
@@ -798,6 +799,72 @@ namespace SyveRen
       }
       listViewIntRoutes.Items.Add("...");
       SelectedIntRoutesIndx = -1;
+    }
+    #endregion
+
+    #region Incoming routes
+
+    /// <summary>
+    /// Lists the incoming numbers, which come from the exchange's own data. The routes list is
+    /// cleared because no number is selected after the reload.
+    /// </summary>
+    private void InitInPhones()
+    {
+      try
+      {
+        SqlDataAdapter sdap = new SqlDataAdapter("SELECT Id, Phone, GwName FROM InPhones ORDER BY Phone", sqlconnect);
+        ds_inphones = new DataSet();
+        sdap.Fill(ds_inphones, "InPhones");
+      }
+      catch(Exception exc)
+      {
+        MessageBox.Show(exc.ToString());
+        Close();
+        return;
+      }
+      listViewInPhones.Items.Clear();
+      foreach(DataRow row in ds_inphones.Tables["InPhones"].Rows)
+      {
+        ListViewItem temp = new ListViewItem(row["Phone"].ToString());
+        temp.SubItems.Add(row["GwName"].ToString());
+        temp.SubItems.Add(row["Id"].ToString());
+        listViewInPhones.Items.Add(temp);
+      }
+      SelectedInPhonesIndx = -1;
+      listViewInRoute.Items.Clear();
+    }
+
+    /// <summary>
+    /// Lists the routes of incoming number id; UserId 0 routes the call to an external user.
+    /// </summary>
+    private void InitInRoutes(int id)
+    {
+      try
+      {
+        SqlDataAdapter sdap = new SqlDataAdapter("SELECT InCallRoute.Id, ANI, InCallRoute.UserId, PhoneNumber, Name, Forward FROM " +
+                                          "InCallRoute LEFT OUTER JOIN Users ON InCallRoute.UserId=Users.UserId WHERE PhoneId=@PhoneId ORDER BY ANI", sqlconnect);
+        sdap.SelectCommand.Parameters.AddWithValue("@PhoneId", id);
+        ds_inroute = new DataSet();
+        sdap.Fill(ds_inroute, "InCallRoute");
+      }
+      catch(Exception exc)
+      {
+        MessageBox.Show(exc.ToString());
+        Close();
+        return;
+      }
+      listViewInRoute.Items.Clear();
+      foreach(DataRow row in ds_inroute.Tables["InCallRoute"].Rows)
+      {
+        ListViewItem temp = new ListViewItem(row["ANI"].ToString());
+        if((int)row["UserId"]==0) temp.SubItems.Add("External user");
+        else temp.SubItems.Add(row["PhoneNumber"].ToString() + " (" + row["Name"].ToString() + ")");
+        temp.SubItems.Add(row["Forward"].ToString());
+        temp.SubItems.Add(row["Id"].ToString());
+        listViewInRoute.Items.Add(temp);
+      }
+      listViewInRoute.Items.Add("...");
+      SelectedInRouteIndx = -1;
     }
     #endregion
 

@@ -33,6 +33,19 @@ namespace SyveRen
             this.dateTimePickerCDRBeg = new System.Windows.Forms.DateTimePicker();
             this.label11 = new System.Windows.Forms.Label();
             this.tabPageIntRoutes = new System.Windows.Forms.TabPage();
+            this.tabPageInRoutes = new System.Windows.Forms.TabPage();
+            this.splitContainer3 = new System.Windows.Forms.SplitContainer();
+            this.listViewInPhones = new System.Windows.Forms.ListView();
+            this.columnHeaderInPhone = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
+            this.columnHeaderInGw = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
+            this.buttonCalendar = new System.Windows.Forms.Button();
+            this.listViewInRoute = new System.Windows.Forms.ListView();
+            this.columnHeaderInAni = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
+            this.columnHeaderInUser = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
+            this.columnHeaderInForward = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
+            this.buttonAddInRoute = new System.Windows.Forms.Button();
+            this.buttonEditInRoute = new System.Windows.Forms.Button();
+            this.buttonDelInRoute = new System.Windows.Forms.Button();
             this.buttonDelIntRoutes = new System.Windows.Forms.Button();
             this.buttonEditIntRoutes = new System.Windows.Forms.Button();
             this.buttonAddIntRoutes = new System.Windows.Forms.Button();
@@ -172,6 +185,10 @@ namespace SyveRen
             this.splitContainer6.Panel2.SuspendLayout();
             this.splitContainer6.SuspendLayout();
             this.tabPageGroupCall.SuspendLayout();
+            this.tabPageInRoutes.SuspendLayout();
+            this.splitContainer3.Panel1.SuspendLayout();
+            this.splitContainer3.Panel2.SuspendLayout();
+            this.splitContainer3.SuspendLayout();
             this.splitContainer5.Panel1.SuspendLayout();
             this.splitContainer5.Panel2.SuspendLayout();
             this.splitContainer5.SuspendLayout();
@@ -777,6 +794,162 @@ namespace SyveRen
             // 
             this.columnHeader23.Text = "Абоненты подразделения";
             this.columnHeader23.Width = 241;
+            // 
+            // tabPageInRoutes
+            // 
+            this.tabPageInRoutes.Controls.Add(this.splitContainer3);
+            this.tabPageInRoutes.Location = new System.Drawing.Point(4, 40);
+            this.tabPageInRoutes.Margin = new System.Windows.Forms.Padding(2);
+            this.tabPageInRoutes.Name = "tabPageInRoutes";
+            this.tabPageInRoutes.Size = new System.Drawing.Size(766, 352);
+            this.tabPageInRoutes.TabIndex = 13;
+            this.tabPageInRoutes.Text = "Входящие маршруты";
+            this.tabPageInRoutes.UseVisualStyleBackColor = true;
+            // 
+            // splitContainer3
+            // 
+            this.splitContainer3.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.splitContainer3.Location = new System.Drawing.Point(0, 2);
+            this.splitContainer3.Margin = new System.Windows.Forms.Padding(2);
+            this.splitContainer3.Name = "splitContainer3";
+            // 
+            // splitContainer3.Panel1
+            // 
+            this.splitContainer3.Panel1.Controls.Add(this.listViewInPhones);
+            this.splitContainer3.Panel1.Controls.Add(this.buttonCalendar);
+            // 
+            // splitContainer3.Panel2
+            // 
+            this.splitContainer3.Panel2.Controls.Add(this.listViewInRoute);
+            this.splitContainer3.Panel2.Controls.Add(this.buttonAddInRoute);
+            this.splitContainer3.Panel2.Controls.Add(this.buttonEditInRoute);
+            this.splitContainer3.Panel2.Controls.Add(this.buttonDelInRoute);
+            this.splitContainer3.Size = new System.Drawing.Size(764, 350);
+            this.splitContainer3.SplitterDistance = 260;
+            this.splitContainer3.SplitterWidth = 3;
+            this.splitContainer3.TabIndex = 0;
+            // 
+            // listViewInPhones
+            // 
+            this.listViewInPhones.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.listViewInPhones.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.columnHeaderInPhone,
+            this.columnHeaderInGw});
+            this.listViewInPhones.FullRowSelect = true;
+            this.listViewInPhones.GridLines = true;
+            this.listViewInPhones.HideSelection = false;
+            this.listViewInPhones.Location = new System.Drawing.Point(2, 2);
+            this.listViewInPhones.Margin = new System.Windows.Forms.Padding(2);
+            this.listViewInPhones.MultiSelect = false;
+            this.listViewInPhones.Name = "listViewInPhones";
+            this.listViewInPhones.Size = new System.Drawing.Size(256, 320);
+            this.listViewInPhones.TabIndex = 0;
+            this.listViewInPhones.UseCompatibleStateImageBehavior = false;
+            this.listViewInPhones.View = System.Windows.Forms.View.Details;
+            this.listViewInPhones.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.listViewInPhones_ColumnClick);
+            this.listViewInPhones.SelectedIndexChanged += new System.EventHandler(this.listViewInPhones_SelectedIndexChanged);
+            // 
+            // columnHeaderInPhone
+            // 
+            this.columnHeaderInPhone.Text = "Входящий номер";
+            this.columnHeaderInPhone.Width = 120;
+            // 
+            // columnHeaderInGw
+            // 
+            this.columnHeaderInGw.Text = "Шлюз";
+            this.columnHeaderInGw.Width = 120;
+            // 
+            // buttonCalendar
+            // 
+            this.buttonCalendar.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom)));
+            this.buttonCalendar.Location = new System.Drawing.Point(77, 325);
+            this.buttonCalendar.Margin = new System.Windows.Forms.Padding(2);
+            this.buttonCalendar.Name = "buttonCalendar";
+            this.buttonCalendar.Size = new System.Drawing.Size(105, 23);
+            this.buttonCalendar.TabIndex = 1;
+            this.buttonCalendar.Text = "Календарь";
+            this.buttonCalendar.UseVisualStyleBackColor = true;
+            this.buttonCalendar.Click += new System.EventHandler(this.buttonCalendar_Click);
+            // 
+            // listViewInRoute
+            // 
+            this.listViewInRoute.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.listViewInRoute.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.columnHeaderInAni,
+            this.columnHeaderInUser,
+            this.columnHeaderInForward});
+            this.listViewInRoute.FullRowSelect = true;
+            this.listViewInRoute.GridLines = true;
+            this.listViewInRoute.HideSelection = false;
+            this.listViewInRoute.Location = new System.Drawing.Point(2, 2);
+            this.listViewInRoute.Margin = new System.Windows.Forms.Padding(2);
+            this.listViewInRoute.MultiSelect = false;
+            this.listViewInRoute.Name = "listViewInRoute";
+            this.listViewInRoute.Size = new System.Drawing.Size(497, 320);
+            this.listViewInRoute.TabIndex = 2;
+            this.listViewInRoute.UseCompatibleStateImageBehavior = false;
+            this.listViewInRoute.View = System.Windows.Forms.View.Details;
+            this.listViewInRoute.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.listViewInRoute_ColumnClick);
+            this.listViewInRoute.SelectedIndexChanged += new System.EventHandler(this.listViewInRoute_SelectedIndexChanged);
+            this.listViewInRoute.KeyDown += new System.Windows.Forms.KeyEventHandler(this.listViewInRoute_KeyDown);
+            this.listViewInRoute.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.listViewInRoute_MouseDoubleClick);
+            // 
+            // columnHeaderInAni
+            // 
+            this.columnHeaderInAni.Text = "АОН";
+            this.columnHeaderInAni.Width = 120;
+            // 
+            // columnHeaderInUser
+            // 
+            this.columnHeaderInUser.Text = "Абонент";
+            this.columnHeaderInUser.Width = 200;
+            // 
+            // columnHeaderInForward
+            // 
+            this.columnHeaderInForward.Text = "Вызываемый номер";
+            this.columnHeaderInForward.Width = 150;
+            // 
+            // buttonAddInRoute
+            // 
+            this.buttonAddInRoute.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom)));
+            this.buttonAddInRoute.Location = new System.Drawing.Point(70, 325);
+            this.buttonAddInRoute.Margin = new System.Windows.Forms.Padding(2);
+            this.buttonAddInRoute.Name = "buttonAddInRoute";
+            this.buttonAddInRoute.Size = new System.Drawing.Size(105, 23);
+            this.buttonAddInRoute.TabIndex = 3;
+            this.buttonAddInRoute.Text = "Добавить";
+            this.buttonAddInRoute.UseVisualStyleBackColor = true;
+            this.buttonAddInRoute.Click += new System.EventHandler(this.buttonAddInRoute_Click);
+            // 
+            // buttonEditInRoute
+            // 
+            this.buttonEditInRoute.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom)));
+            this.buttonEditInRoute.Location = new System.Drawing.Point(196, 325);
+            this.buttonEditInRoute.Margin = new System.Windows.Forms.Padding(2);
+            this.buttonEditInRoute.Name = "buttonEditInRoute";
+            this.buttonEditInRoute.Size = new System.Drawing.Size(105, 23);
+            this.buttonEditInRoute.TabIndex = 4;
+            this.buttonEditInRoute.Text = "Изменить";
+            this.buttonEditInRoute.UseVisualStyleBackColor = true;
+            this.buttonEditInRoute.Click += new System.EventHandler(this.buttonEditInRoute_Click);
+            // 
+            // buttonDelInRoute
+            // 
+            this.buttonDelInRoute.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom)));
+            this.buttonDelInRoute.Location = new System.Drawing.Point(322, 325);
+            this.buttonDelInRoute.Margin = new System.Windows.Forms.Padding(2);
+            this.buttonDelInRoute.Name = "buttonDelInRoute";
+            this.buttonDelInRoute.Size = new System.Drawing.Size(105, 23);
+            this.buttonDelInRoute.TabIndex = 5;
+            this.buttonDelInRoute.Text = "Удалить";
+            this.buttonDelInRoute.UseVisualStyleBackColor = true;
+            this.buttonDelInRoute.Click += new System.EventHandler(this.buttonDelInRoute_Click);
             // 
             // tabPageGroupCall
             // 
@@ -1789,6 +1962,7 @@ namespace SyveRen
             this.tabControlMain.Controls.Add(this.tabPageIntercept);
             this.tabControlMain.Controls.Add(this.tabPageWav);
             this.tabControlMain.Controls.Add(this.tabPageIntRoutes);
+            this.tabControlMain.Controls.Add(this.tabPageInRoutes);
             this.tabControlMain.Controls.Add(this.tabPageCDR);
             this.tabControlMain.Location = new System.Drawing.Point(9, 11);
             this.tabControlMain.Margin = new System.Windows.Forms.Padding(2);
@@ -2006,6 +2180,10 @@ namespace SyveRen
             this.splitContainer6.Panel2.ResumeLayout(false);
             this.splitContainer6.ResumeLayout(false);
             this.tabPageGroupCall.ResumeLayout(false);
+            this.tabPageInRoutes.ResumeLayout(false);
+            this.splitContainer3.Panel1.ResumeLayout(false);
+            this.splitContainer3.Panel2.ResumeLayout(false);
+            this.splitContainer3.ResumeLayout(false);
             this.splitContainer5.Panel1.ResumeLayout(false);
             this.splitContainer5.Panel2.ResumeLayout(false);
             this.splitContainer5.ResumeLayout(false);

@@ -66,6 +66,11 @@ namespace SyveRen
         private DataSet ds_introutes;
         private int SelectedIntRoutesIndx;
 
+        private DataSet ds_inphones;
+        private int SelectedInPhonesIndx;
+        private DataSet ds_inroute;
+        private int SelectedInRouteIndx;
+
         private ItemComparer listViewRoutePlan_itemComparer = new ItemComparer();
         private ItemComparer listViewExtGateways_itemComparer = new ItemComparer();
         private ItemComparer listViewAniTransform_itemComparer = new ItemComparer();
@@ -235,6 +240,19 @@ namespace SyveRen
         private System.Windows.Forms.ColumnHeader columnHeader35;
         private System.Windows.Forms.ColumnHeader columnHeader36;
         private System.Windows.Forms.ColumnHeader columnHeader37;
+        private System.Windows.Forms.TabPage tabPageInRoutes;
+        private System.Windows.Forms.SplitContainer splitContainer3;
+        private System.Windows.Forms.ListView listViewInPhones;
+        private System.Windows.Forms.ColumnHeader columnHeaderInPhone;
+        private System.Windows.Forms.ColumnHeader columnHeaderInGw;
+        private System.Windows.Forms.Button buttonCalendar;
+        private System.Windows.Forms.ListView listViewInRoute;
+        private System.Windows.Forms.ColumnHeader columnHeaderInAni;
+        private System.Windows.Forms.ColumnHeader columnHeaderInUser;
+        private System.Windows.Forms.ColumnHeader columnHeaderInForward;
+        private System.Windows.Forms.Button buttonAddInRoute;
+        private System.Windows.Forms.Button buttonEditInRoute;
+        private System.Windows.Forms.Button buttonDelInRoute;
         #endregion
 
         #region Init
@@ -291,6 +309,8 @@ namespace SyveRen
             listViewWav.ListViewItemSorter = listViewWav_itemComparer;
             listViewIntRoutes.ListViewItemSorter = listViewIntRoutes_itemComparer;
             listViewConfPhones.ListViewItemSorter = listViewConfPhones_itemComparer;
+            listViewInPhones.ListViewItemSorter = listViewInPhones_itemComparer;
+            listViewInRoute.ListViewItemSorter = listViewInRoute_itemComparer;
         }
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -433,6 +453,18 @@ namespace SyveRen
         private void listViewIntRoutes_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             listViewIntRoutes_itemComparer.ColumnIndex = e.Column;
+            ((ListView)sender).Sort();
+        }
+
+        private void listViewInPhones_ColumnClick(object sender, ColumnClickEventArgs e)
+        {
+            listViewInPhones_itemComparer.ColumnIndex = e.Column;
+            ((ListView)sender).Sort();
+        }
+
+        private void listViewInRoute_ColumnClick(object sender, ColumnClickEventArgs e)
+        {
+            listViewInRoute_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
         }
 
@@ -888,7 +920,7 @@ namespace SyveRen
                 {
                     InitRights(d_id);
                 }
-                SetSelectedItem(listViewRight, r_id, 3);
+                SetSelectedItem(listViewRight, r_id, 2);
             }
         }
 
