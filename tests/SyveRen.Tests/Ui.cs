@@ -142,6 +142,36 @@ namespace SyveRen.Tests
 			item.Focused = true;
 		}
 
+		/// <summary>Brings a tab page of the main window to the front, as a click on its tab does.</summary>
+		public static void Tab(Form main, string page)
+		{
+			Get<TabControl>(main, "tabControlMain").SelectedTab = Get<TabPage>(main, page);
+		}
+
+		/// <summary>Picks the combo box entry that shows the text, as the user does.</summary>
+		public static void Choose(Form form, string combo, string text)
+		{
+			ComboBox cb = Get<ComboBox>(form, combo);
+			cb.SelectedIndex = cb.Items.Cast<object>().ToList().FindIndex(i => cb.GetItemText(i) == text);
+		}
+
+		/// <summary>Presses a key on a control; its KeyDown handlers run as for a real key.</summary>
+		public static void Key(Form form, string control, Keys key)
+		{
+			Raise(Get<Control>(form, control), "OnKeyDown", new KeyEventArgs(key));
+		}
+
+		/// <summary>Double-clicks a control; its MouseDoubleClick handlers run as for a real click.</summary>
+		public static void DoubleClick(Form form, string control)
+		{
+			Raise(Get<Control>(form, control), "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+		}
+
+		static void Raise(Control c, string method, EventArgs e)
+		{
+			typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
+		}
+
 		/// <summary>A private field of a form, such as one of its controls.</summary>
 		public static T Get<T>(object form, string name)
 		{
