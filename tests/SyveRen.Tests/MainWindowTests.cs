@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Windows.Forms;
 using Xunit;
 
 namespace SyveRen.Tests
@@ -54,6 +56,16 @@ namespace SyveRen.Tests
 				Assert.Equal(30, Ui.Rows(main, "listViewSelYes").Length);
 			});
 			Assert.Empty(Ui.Messages);
+		}
+
+		[Fact]
+		public void WindowComesBackAtItsSize()
+		{
+			// Without a window manager (Xvfb) a window is never maximized, so only the size is
+			// checked here; it differs from run to run, as the settings outlive the test.
+			Size size = new Size(850 + db.Port % 100, 700);
+			Ui.MainWindow(db, main => main.Size = size);
+			Ui.MainWindow(db, main => Assert.Equal(size, main.Size));
 		}
 	}
 }
