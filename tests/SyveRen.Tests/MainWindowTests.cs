@@ -59,6 +59,27 @@ namespace SyveRen.Tests
 		}
 
 		[Fact]
+		public void FailedConnectionKeepsTheDialogAndCancelEndsTheProgram()
+		{
+			Ui.Run(() =>
+			{
+				Ui.Messages.Clear();
+				bool stayed = false;
+				Ui.When<ConnectionForm>(f =>
+				{
+					Ui.Get<TextBox>(f, "textBoxServer").Text = "127.0.0.1,1";
+					Ui.Click(f, "buttonOk");
+					stayed = f.Visible;
+					Ui.Click(f, "buttonCancel");
+				});
+				// Nothing else closes the main window: ShowDialog returns because Cancel ended it.
+				new MainForm().ShowDialog();
+				Assert.True(stayed);
+				Assert.Single(Ui.Messages);
+			});
+		}
+
+		[Fact]
 		public void WindowComesBackAtItsSize()
 		{
 			// Without a window manager (Xvfb) a window is never maximized, so only the size is
