@@ -344,6 +344,8 @@ namespace SyveRen
             this.dataGridViewCDR.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
+            // Read-only, so no row for new records: Mono would add one and fail to size the bound columns for it.
+            this.dataGridViewCDR.AllowUserToAddRows = false;
             this.dataGridViewCDR.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.DisplayedCells;
             this.dataGridViewCDR.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataGridViewCDR.Location = new System.Drawing.Point(2, 76);
