@@ -841,7 +841,7 @@ namespace SyveRen
     {
       try
       {
-        SqlDataAdapter sdap = new SqlDataAdapter("SELECT InCallRoute.Id, ANI, InCallRoute.UserId, PhoneNumber, Name, Forward FROM " +
+        SqlDataAdapter sdap = new SqlDataAdapter("SELECT InCallRoute.Id, ANI, InCallRoute.UserId, PhoneNumber, Name, InCallRoute.Forward FROM " +
                                           "InCallRoute LEFT OUTER JOIN Users ON InCallRoute.UserId=Users.UserId WHERE PhoneId=@PhoneId ORDER BY ANI", sqlconnect);
         sdap.SelectCommand.Parameters.AddWithValue("@PhoneId", id);
         ds_inroute = new DataSet();
