@@ -460,12 +460,14 @@ namespace SyveRen
         {
             listViewInPhones_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewInPhones_SelectedIndexChanged(sender, e);
         }
 
         private void listViewInRoute_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             listViewInRoute_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewInRoute_SelectedIndexChanged(sender, e);
         }
 
         #endregion
