@@ -94,7 +94,7 @@ namespace SyveRen
 						// differs, so a bad Month is caught on every row.
 						if(date.Day == ((int)grow["Day"] ) & date.Month == ((int)grow["Month"]))
 						{
-							day = new CalendarDate(date,-1,_sqlConn);
+							day = new CalendarDate(-1,date,(int)grow["Type"],_departId,_sqlConn);
 						}
 					} 
 					catch
