@@ -569,6 +569,7 @@ namespace SyveRen
 		{
 			listViewExtRoutes_itemComparer.ColumnIndex=e.Column;
 			((System.Windows.Forms.ListView)(sender)).Sort();
+			listViewExtRoutes_SelectedIndexChanged(sender,e);
 		}
 	}
 }

@@ -365,6 +365,7 @@ namespace SyveRen
         {
             listViewConfPhones_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewConfPhones_SelectedIndexChanged(sender, e);
         }
 
 

@@ -367,24 +367,28 @@ namespace SyveRen
             // ColumnIndex takes effect immediately.
             listViewRoutePlan_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewRoutePlan_SelectedIndexChanged(sender, e);
         }
 
         private void listViewExtGateways_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             listViewExtGateways_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewExtGateways_SelectedIndexChanged(sender, e);
         }
 
         private void listViewAniTransform_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             listViewAniTransform_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewAniTransform_SelectedIndexChanged(sender, e);
         }
 
         private void listViewAniRules_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             listViewAniRules_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewAniRules_SelectedIndexChanged(sender, e);
         }
 
         private void listViewVPN_ColumnClick(object sender, ColumnClickEventArgs e)
@@ -406,54 +410,63 @@ namespace SyveRen
         {
             listViewRight_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewRight_SelectedIndexChanged(sender, e);
         }
 
         private void listViewIntGateway_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             listViewIntGateway_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewIntGateway_SelectedIndexChanged(sender, e);
         }
 
         private void listViewLines_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             listViewLines_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewLines_SelectedIndexChanged(sender, e);
         }
 
         private void listViewUsers_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             listViewUsers_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewUsers_SelectedIndexChanged(sender, e);
         }
 
         private void listViewGrPhones_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             listViewGrPhones_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewGrPhones_SelectedIndexChanged(sender, e);
         }
 
         private void listViewGrPhUser_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             listViewGrPhUser_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewGrPhUser_SelectedIndexChanged(sender, e);
         }
 
         private void listViewIntercept_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             listViewIntercept_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewIntercept_SelectedIndexChanged(sender, e);
         }
 
         private void listViewWav_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             listViewWav_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewWav_SelectedIndexChanged(sender, e);
         }
 
         private void listViewIntRoutes_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             listViewIntRoutes_itemComparer.ColumnIndex = e.Column;
             ((ListView)sender).Sort();
+            listViewIntRoutes_SelectedIndexChanged(sender, e);
         }
 
         private void listViewInPhones_ColumnClick(object sender, ColumnClickEventArgs e)
