@@ -176,8 +176,11 @@ namespace SyveRen
         {
             if (listViewCodecsYes.SelectedItems.Count != 0)
             {
-                listViewCodecsNo.Items.Add((ListViewItem)listViewCodecsYes.SelectedItems[0].Clone());
-                listViewCodecsYes.SelectedItems[0].Remove();
+                // Under Mono the clone keeps the selection, so adding it runs
+                // listViewCodecsNo_ItemSelectionChanged, which clears the selection here.
+                ListViewItem item = listViewCodecsYes.SelectedItems[0];
+                listViewCodecsNo.Items.Add((ListViewItem)item.Clone());
+                item.Remove();
 
                 RefreshCodec(SelectedCodecIndx);
             }
