@@ -144,8 +144,8 @@ namespace SyveRen
 				ptt = 2;
 
 			// Maps back by display name. Two classes with the same name would resolve to the first
-			// one. If nothing is selected, SelectedItem is null and this line throws.
-			int codec = GetCodecId(comboBoxCodecs.SelectedItem.ToString());
+			// one. Nothing selected gives -1.
+			int codec = GetCodecId(Convert.ToString(comboBoxCodecs.SelectedItem));
 			if(codec == -1)
 			{
 				MessageBox.Show("Выберите класс кодеков для софтфона или шлюза");

@@ -20,6 +20,7 @@ namespace SyveRen.Tests
 		static readonly List<KeyValuePair<Type, Action<Form>>> steps = new List<KeyValuePair<Type, Action<Form>>>();
 		static readonly HashSet<Form> seen = new HashSet<Form>();
 		public static readonly List<string> Messages = new List<string>();
+		static Exception stepError;
 
 		static Ui()
 		{
@@ -47,6 +48,8 @@ namespace SyveRen.Tests
 				catch (Exception e) { error = e; }
 				finally
 				{
+					error = stepError ?? error;
+					stepError = null;
 					steps.Clear();
 					done.Set();
 				}
@@ -86,7 +89,16 @@ namespace SyveRen.Tests
 				{
 					Action<Form> step = steps[i].Value;
 					steps.RemoveAt(i);
-					f.BeginInvoke((Action)(() => step(f)));
+					// A step that fails closes its form, so the test ends with the failure at once.
+					f.BeginInvoke((Action)(() =>
+					{
+						try { step(f); }
+						catch (Exception e)
+						{
+							stepError = stepError ?? e;
+							f.Close();
+						}
+					}));
 				}
 				else if (box)
 					f.BeginInvoke((Action)(() => f.Close()));

@@ -216,12 +216,15 @@ namespace SyveRen.Tests
 					Ui.Choose(f, "comboBoxCodecs", "Редактировать");
 					ComboBox codecs = Ui.Get<ComboBox>(f, "comboBoxCodecs");
 					Assert.Equal(new[] { "Редактировать", "G711", "Факс" }, codecs.Items.Cast<object>().Select(i => codecs.GetItemText(i)));
+					// the class the list comes back with may be gone: with none chosen, Save asks for one
+					codecs.SelectedIndex = -1;
+					Ui.Click(f, "buttonSave");
 					Ui.Choose(f, "comboBoxCodecs", "Факс");
 					Ui.Click(f, "buttonSave");
 				});
 				Ui.Click(main, "buttonAddUser");
 			});
-			Assert.Empty(Ui.Messages);
+			Assert.Equal(new[] { "Выберите класс кодеков для софтфона или шлюза" }, Ui.Messages);
 			Assert.Equal(new[] { "G711 3 20 2 20 0 0 0 0", "Факс 3 30 4 0 0 0 0 0" }, db.Table("SELECT ClassName, Codec1, Frame1, Codec2, Frame2, Codec3, Frame3, Codec4, Frame4 FROM CodecClass ORDER BY ClassName")
 				.Rows.Cast<System.Data.DataRow>().Select(r => string.Join(" ", r.ItemArray)));
 			Assert.Equal("Факс", db.Scalar("SELECT ClassName FROM Users, CodecClass WHERE CodecClassId=Id AND PhoneNumber='101'"));
