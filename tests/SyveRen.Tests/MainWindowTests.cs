@@ -35,7 +35,8 @@ namespace SyveRen.Tests
 				INSERT INTO InterceptGroup (GroupName, DepartmentId) VALUES (N'Бухгалтерия', 1);
 				INSERT INTO AniTransform (Description, DepartmentId) VALUES (N'Город', 0);
 				INSERT INTO WavFiles (Phone, WavFileName, Forward, DepartmentId) VALUES ('400', 'hello.wav', '101', 1);
-				INSERT INTO IntRoutes (Prefix, GwId, ReplacePrefix, DepartmentId) VALUES ('5', 1, '', 1);",
+				INSERT INTO IntRoutes (Prefix, GwId, ReplacePrefix, DepartmentId) VALUES ('5', 1, '', 1);
+				INSERT INTO InPhones (Phone, GwName) VALUES ('4951234567', 'city');",
 				new DateTime(2026, 12, 14, 10, 0, 0), new DateTime(2026, 12, 14, 9, 30, 0));
 
 			Ui.MainWindow(db, main =>
@@ -53,6 +54,7 @@ namespace SyveRen.Tests
 				Assert.Equal(new[] { "city | city.local | 1720 | H323 (FastStart) | G711 | 1", "..." }, Ui.Rows(main, "listViewExtGateways"));
 				Assert.Equal(new[] { "400 | hello.wav | 101 | 1", "..." }, Ui.Rows(main, "listViewWav"));
 				Assert.Equal(new[] { "5 | gw1 |  | 1", "..." }, Ui.Rows(main, "listViewIntRoutes"));
+				Assert.Equal(new[] { "4951234567 | city | 1" }, Ui.Rows(main, "listViewInPhones"));
 				Assert.Equal(30, Ui.Rows(main, "listViewSelYes").Length);
 			});
 			Assert.Empty(Ui.Messages);
