@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -137,45 +136,35 @@ namespace SyveRen.Tests
 				{
 					Ui.Messages.Clear();
 					EditTransformAni form = new EditTransformAni(conn, 1);
-					ExceptionDispatchInfo error = null;
-					form.Shown += (s, e) => form.BeginInvoke((Action)(() =>
+					Ui.Show(form, () =>
 					{
-						try
+						Assert.Equal(new[] { "..." }, Ui.Rows(form, "listViewAniTransform"));
+						Ui.When<EditAniTransform>(f =>
 						{
-							Assert.Equal(new[] { "..." }, Ui.Rows(form, "listViewAniTransform"));
-							Ui.When<EditAniTransform>(f =>
-							{
-								Ui.Get<TextBox>(f, "textBoxDescr").Text = "Отдел";
-								Ui.Click(f, "buttonSave");
-							});
-							Ui.Key(form, "listViewAniTransform", Keys.Insert);
-							object set = db.Scalar("SELECT Id FROM AniTransform WHERE DepartmentId=1");
-							Assert.Equal(new[] { "Отдел | " + set + " | 1", "..." }, Ui.Rows(form, "listViewAniTransform"));
+							Ui.Get<TextBox>(f, "textBoxDescr").Text = "Отдел";
+							Ui.Click(f, "buttonSave");
+						});
+						Ui.Key(form, "listViewAniTransform", Keys.Insert);
+						object set = db.Scalar("SELECT Id FROM AniTransform WHERE DepartmentId=1");
+						Assert.Equal(new[] { "Отдел | " + set + " | 1", "..." }, Ui.Rows(form, "listViewAniTransform"));
 
-							Ui.Select(form, "listViewAniTransform", "Отдел");
-							AniTransformTests.AniRulesJobs(form);
+						Ui.Select(form, "listViewAniTransform", "Отдел");
+						AniTransformTests.AniRulesJobs(form);
 
-							string shown = null;
-							Ui.When<EditAniTransform>(f =>
-							{
-								shown = Ui.Get<TextBox>(f, "textBoxDescr").Text;
-								Ui.Get<TextBox>(f, "textBoxDescr").Text = "Отдел кадров";
-								Ui.Click(f, "buttonSave");
-							});
-							Ui.Click(form, "buttonEditAniTr");
-							Assert.Equal("Отдел", shown);
-							Assert.Equal(new[] { "Отдел кадров | " + set + " | 1", "..." }, Ui.Rows(form, "listViewAniTransform"));
+						string shown = null;
+						Ui.When<EditAniTransform>(f =>
+						{
+							shown = Ui.Get<TextBox>(f, "textBoxDescr").Text;
+							Ui.Get<TextBox>(f, "textBoxDescr").Text = "Отдел кадров";
+							Ui.Click(f, "buttonSave");
+						});
+						Ui.Click(form, "buttonEditAniTr");
+						Assert.Equal("Отдел", shown);
+						Assert.Equal(new[] { "Отдел кадров | " + set + " | 1", "..." }, Ui.Rows(form, "listViewAniTransform"));
 
-							Ui.Click(form, "buttonDelAniTr");
-							Assert.Equal(new[] { "..." }, Ui.Rows(form, "listViewAniTransform"));
-						}
-						catch (Exception x) { error = ExceptionDispatchInfo.Capture(x); }
-						finally { form.Close(); }
-					}));
-					form.ShowDialog();
-					form.Dispose();
-					if (error != null)
-						error.Throw();
+						Ui.Click(form, "buttonDelAniTr");
+						Assert.Equal(new[] { "..." }, Ui.Rows(form, "listViewAniTransform"));
+					});
 				});
 			}
 			Assert.Empty(Ui.Messages);

@@ -67,7 +67,7 @@ namespace SyveRen.Tests
 					Assert.Equal(new[] { "200", "300" }, Column(grid, "Called"));
 
 					grid.CurrentCell = grid["Called", 0];
-					Raise(grid, "OnDoubleClick");
+					Ui.Raise(grid, "OnDoubleClick", EventArgs.Empty);
 					Assert.Equal("AND Phone='101' AND Called='200' ", Ui.Get<TextBox>(main, "textBoxCond").Text);
 					Ui.Click(main, "buttonCDRfind");
 					Assert.Equal(new[] { "30" }, Column(grid, "Duration"));
@@ -99,11 +99,6 @@ namespace SyveRen.Tests
 		static string[] Column(DataGridView grid, string name)
 		{
 			return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells[name].Value)).ToArray();
-		}
-
-		static void Raise(Control c, string method)
-		{
-			typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
 		}
 
 		static T Field<T>(FileDialog dialog, string name)

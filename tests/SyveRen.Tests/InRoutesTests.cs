@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -36,15 +35,13 @@ namespace SyveRen.Tests
 			for (int i = 0; i < times; i++)
 			{
 				Ui.Select(form, list, text);
-				typeof(ListView).GetMethod("OnItemActivate", BindingFlags.Instance | BindingFlags.NonPublic)
-					.Invoke(Ui.Get<ListView>(form, list), new object[] { EventArgs.Empty });
+				Ui.Raise(Ui.Get<ListView>(form, list), "OnItemActivate", EventArgs.Empty);
 			}
 		}
 
 		static void ClickColumn(Form form, string list, int column)
 		{
-			typeof(ListView).GetMethod("OnColumnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-				.Invoke(Ui.Get<ListView>(form, list), new object[] { new ColumnClickEventArgs(column) });
+			Ui.Raise(Ui.Get<ListView>(form, list), "OnColumnClick", new ColumnClickEventArgs(column));
 		}
 
 		static MaskedTextBox Time(Form f, string name)

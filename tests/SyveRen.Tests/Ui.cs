@@ -124,18 +124,27 @@ namespace SyveRen.Tests
 					Click(f, "buttonOk");
 				});
 				MainForm main = new MainForm();
-				ExceptionDispatchInfo error = null;
-				main.Shown += (s, e) => main.BeginInvoke((Action)(() =>
-				{
-					try { test(main); }
-					catch (Exception x) { error = ExceptionDispatchInfo.Capture(x); }
-					finally { main.Close(); }
-				}));
-				main.ShowDialog();
-				main.Dispose();
-				if (error != null)
-					error.Throw();
+				Show(main, () => test(main));
 			});
+		}
+
+		/// <summary>
+		/// On the UI thread: shows the form modally, runs the test in it once shown, then closes it
+		/// and passes on what the test threw.
+		/// </summary>
+		public static void Show(Form form, Action test)
+		{
+			ExceptionDispatchInfo error = null;
+			form.Shown += (s, e) => form.BeginInvoke((Action)(() =>
+			{
+				try { test(); }
+				catch (Exception x) { error = ExceptionDispatchInfo.Capture(x); }
+				finally { form.Close(); }
+			}));
+			form.ShowDialog();
+			form.Dispose();
+			if (error != null)
+				error.Throw();
 		}
 
 		/// <summary>The texts of a list's rows, each row's cells joined by " | ".</summary>
@@ -179,9 +188,10 @@ namespace SyveRen.Tests
 			Raise(Get<Control>(form, control), "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
 		}
 
-		static void Raise(Control c, string method, EventArgs e)
+		/// <summary>Raises a control's event through its protected On… method, as the control itself does.</summary>
+		public static void Raise(Control c, string method, EventArgs e)
 		{
-			typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
+			c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
 		}
 
 		/// <summary>A private field of a form, such as one of its controls.</summary>
