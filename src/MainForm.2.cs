@@ -292,6 +292,7 @@ namespace SyveRen
             if (listViewSelYes.SelectedItems.Count != 0)
             {
                 ListViewItem cl = (ListViewItem)listViewSelYes.SelectedItems[0].Clone();
+                cl.Selected = false;
                 listViewSelNo.Items.Add(cl);
                 listViewSelYes.SelectedItems[0].Remove();
                 cl.Selected = true;
@@ -304,6 +305,7 @@ namespace SyveRen
             if (listViewSelNo.SelectedItems.Count != 0)
             {
                 ListViewItem cl = (ListViewItem)listViewSelNo.SelectedItems[0].Clone();
+                cl.Selected = false;
                 listViewSelYes.Items.Add(cl);
                 listViewSelNo.SelectedItems[0].Remove();
                 cl.Selected = true;

@@ -21,26 +21,42 @@ namespace SyveRen.Tests
 		}
 
 		[Fact]
-		public void FieldsAreMovedBetweenTheListsAndFormTheSelect()
+		public void EveryFieldIsMovedOutAndBackAndTheSelectShowsTheChosenColumns()
 		{
+			string[] fields = Fields.Split(',');
 			Ui.MainWindow(db, main =>
 			{
 				Ui.Tab(main, "tabPageCDR");
 				Ui.Click(main, "buttonSelect");
-				Ui.Select(main, "listViewSelYes", "Id");
-				Ui.Click(main, "buttonSub");
-				Ui.Select(main, "listViewSelYes", "UserData");
-				Ui.DoubleClick(main, "listViewSelYes");
-				Assert.Equal(new[] { "Id", "UserData" }, Ui.Rows(main, "listViewSelNo"));
-				Assert.Equal(Fields.Substring("Id,".Length).Replace(",UserData", ""), Ui.Get<TextBox>(main, "textBoxSelect").Text);
+				foreach (string field in fields)
+				{
+					Ui.Select(main, "listViewSelYes", field);
+					Ui.DoubleClick(main, "listViewSelYes");
+					Assert.Equal(field, Ui.Get<ListView>(main, "listViewSelNo").SelectedItems[0].Text);
+				}
+				Assert.Equal(fields, Ui.Rows(main, "listViewSelNo"));
+				Assert.Empty(Ui.Rows(main, "listViewSelYes"));
+				Assert.Equal("", Ui.Get<TextBox>(main, "textBoxSelect").Text);
 
-				Ui.Select(main, "listViewSelNo", "UserData");
-				Ui.DoubleClick(main, "listViewSelNo");
-				Ui.Select(main, "listViewSelNo", "Id");
-				Ui.Click(main, "buttonAdd");
+				string[] chosen = Enumerable.Reverse(fields).ToArray();
+				foreach (string field in chosen)
+				{
+					Ui.Select(main, "listViewSelNo", field);
+					if (field == "Id")
+						Ui.DoubleClick(main, "listViewSelNo");
+					else
+						Ui.Click(main, "buttonAdd");
+					Assert.Equal(field, Ui.Get<ListView>(main, "listViewSelYes").SelectedItems[0].Text);
+				}
 				Assert.Empty(Ui.Rows(main, "listViewSelNo"));
-				Assert.Equal(Fields.Substring("Id,".Length) + ",Id", Ui.Get<TextBox>(main, "textBoxSelect").Text);
+				Assert.Equal(string.Join(",", chosen), Ui.Get<TextBox>(main, "textBoxSelect").Text);
+
+				Ui.Select(main, "listViewSelYes", "UserData");
+				Ui.Click(main, "buttonSub");
+				Ui.Click(main, "buttonCDRfind");
+				Assert.Equal(chosen.Skip(1), Ui.Get<DataGridView>(main, "dataGridViewCDR").Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
 			});
+			Assert.Empty(Ui.Messages);
 		}
 
 		[Fact]
