@@ -216,6 +216,10 @@ namespace SyveRen
 				return;
 			}
 
+			// The time fields are read and checked before anything is written, so a wrong
+			// time leaves the dialog open with nothing saved.
+			if (!UpdateTimeProfile())
+				return;
 
 			SqlCommand cmd = new SqlCommand("",sqlconnect);
 			try
@@ -251,15 +255,10 @@ namespace SyveRen
 			}
 			
 			
-			// This runs only after the route row is already saved. If reading the time fields
-			// fails, the dialog stays open with the route written but the profile not stored.
-			if (UpdateTimeProfile())
-			{
-				// обновить профиль, если он используется
-				this.timeProfile.SetDBdata(); 
-				DialogResult = DialogResult.OK;
-				Close();
-			}			
+			// обновить профиль, если он используется
+			this.timeProfile.SetDBdata(); 
+			DialogResult = DialogResult.OK;
+			Close();
 		}
 
 		private void checkBoxTimeProfile_CheckedChanged(object sender, System.EventArgs e)

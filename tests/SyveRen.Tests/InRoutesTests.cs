@@ -172,8 +172,9 @@ namespace SyveRen.Tests
 		}
 
 		[Fact]
-		public void RouteIsRefusedWithoutForwardNumberAndWithATimeOutOfBounds()
+		public void RouteIsRefusedWithoutForwardNumberAndWithATimeOutOfBoundsAndNothingIsWritten()
 		{
+			db.Exec("INSERT INTO InCallRoute (PhoneId, ANI, UserId, CallBack, Forward, TimeProfileId) VALUES (@p0, '', 0, 0, '200', 1)", PhoneId("4950002"));
 			Ui.MainWindow(db, main =>
 			{
 				Ui.Tab(main, "tabPageInRoutes");
@@ -187,13 +188,28 @@ namespace SyveRen.Tests
 					Ui.Get<CheckBox>(f, "checkBoxTimeProfile").Checked = true;
 					Time(f, "WDB").Text = "25:00";
 					Ui.Click(f, "buttonSave");
+					Ui.Click(f, "buttonSave");
 					open &= f.Visible;
 					Ui.Click(f, "buttonCancel");
 				});
 				Ui.Click(main, "buttonAddInRoute");
 				Assert.True(open);
+
+				// An existing route keeps its number when the time is refused.
+				Ui.Select(main, "listViewInPhones", "4950002");
+				Ui.When<EditInRoute>(f =>
+				{
+					Ui.Get<TextBox>(f, "textBoxForward").Text = "300";
+					Ui.Get<CheckBox>(f, "checkBoxTimeProfile").Checked = true;
+					Time(f, "HDE").Text = "24:00";
+					Ui.Click(f, "buttonSave");
+					Ui.Click(f, "buttonCancel");
+				});
+				Ui.Select(main, "listViewInRoute", "");
+				Ui.DoubleClick(main, "listViewInRoute");
 			});
-			Assert.Equal(new[] { "Введите вызываемый номер", "Параметр 'часы' изменяется в пределах [0;23]." }, Ui.Messages);
+			Assert.Equal(new[] { "Введите вызываемый номер", "Параметр 'часы' изменяется в пределах [0;23]." }, Ui.Messages.Distinct());
+			Assert.Equal(new object[] { "200" }, db.Table("SELECT Forward FROM InCallRoute").Rows.Cast<System.Data.DataRow>().Select(r => r[0]).ToArray());
 		}
 
 		string[] Days(int department)
