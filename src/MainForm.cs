@@ -266,6 +266,10 @@ namespace SyveRen
 
         private void MainForm_Load(object sender, EventArgs e)
         {
+            // The stored size and window state are applied before the connection dialog, so
+            // Close for a cancelled dialog saves them back unchanged.
+            Size = Settings.Default.MySize;
+            WindowState = Settings.Default.MyState;
             sqlconnect = new SqlConnection();
             ConnectionForm f = new ConnectionForm(sqlconnect);
             DialogResult DR = f.ShowDialog();
@@ -290,10 +294,6 @@ namespace SyveRen
             {
                 Close();
             }
-            // The stored size and window state are applied even after Close was called for a
-            // cancelled connection dialog.
-            Size = Settings.Default.MySize;
-            WindowState = Settings.Default.MyState;
             // Установка сравнителей для списков
             listViewRoutePlan.ListViewItemSorter = listViewRoutePlan_itemComparer;
             listViewExtGateways.ListViewItemSorter = listViewExtGateways_itemComparer;

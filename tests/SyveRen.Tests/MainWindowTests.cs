@@ -82,12 +82,17 @@ namespace SyveRen.Tests
 		}
 
 		[Fact]
-		public void WindowComesBackAtItsSize()
+		public void WindowComesBackAtItsSizeAlsoAfterACancelledStart()
 		{
 			// Without a window manager (Xvfb) a window is never maximized, so only the size is
 			// checked here; it differs from run to run, as the settings outlive the test.
 			Size size = new Size(850 + db.Port % 100, 700);
 			Ui.MainWindow(db, main => main.Size = size);
+			Ui.Run(() =>
+			{
+				Ui.When<ConnectionForm>(f => Ui.Click(f, "buttonCancel"));
+				new MainForm().ShowDialog();
+			});
 			Ui.MainWindow(db, main => Assert.Equal(size, main.Size));
 		}
 	}
