@@ -201,12 +201,13 @@ namespace SyveRen
                     if ((_id == -1) & (_dayType != -1))
                     {
                         SqlCommand command = new SqlCommand("", _sqlConn);
-                        command.CommandText = "INSERT INTO InCallRouteCalendar (Month,Day,Type,DepartmentId) VALUES(@Month,@Day,@Type,@DepartmentId)";
+                        command.CommandText = "INSERT INTO InCallRouteCalendar (Month,Day,Type,DepartmentId) VALUES(@Month,@Day,@Type,@DepartmentId);SELECT CAST(SCOPE_IDENTITY() AS int);";
                         command.Parameters.AddWithValue("@Month", _date.Month);
                         command.Parameters.AddWithValue("@Day", _date.Day);
                         command.Parameters.AddWithValue("@Type", _dayType);
                         command.Parameters.AddWithValue("@DepartmentId", _departId);
-                        command.ExecuteNonQuery();
+                        // The new row's id is kept, so the next save of this day updates it.
+                        _id = (int)command.ExecuteScalar();
                     }
                     else
                         if ((_id != -1) && (_dayType != -1))
@@ -228,6 +229,7 @@ namespace SyveRen
                                 command.CommandText = "DELETE FROM InCallRouteCalendar WHERE id=@Id";
                                 command.Parameters.AddWithValue("@Id", _id);
                                 command.ExecuteNonQuery();
+                                _id = -1;
                             }
                 }
                 catch(Exception ex) {MessageBox.Show(ex.ToString()); return;}

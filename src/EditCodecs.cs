@@ -138,8 +138,9 @@ namespace SyveRen
                     MessageBox.Show("Введите уникальное имя класса кодеков");
                 }
                 
-                // запись изменений в список
-                listViewCodecs.Items[e.ItemIndex].Text = textCodecName.Text;
+                // запись изменений в список; "..." left selected after a refused add keeps its text
+                if (e.ItemIndex < ds_codecs.Tables["CodecClass"].Rows.Count)
+                    listViewCodecs.Items[e.ItemIndex].Text = textCodecName.Text;
 
                 SelectedCodecIndx = -1;
                 textCodecName.Text = "";
@@ -268,11 +269,15 @@ namespace SyveRen
 
             listViewCodecs.Items[newCodecIdx].Selected = true;
             SelectedCodecIndx = newCodecIdx;
+            // Chosen through "...", the item was already selected and no selection event filled
+            // the name box.
+            textCodecName.Text = newcodecname;
         }
 
         private void buttonDel_Click(object sender, EventArgs e)
         {
-            if (listViewCodecs.SelectedItems.Count != 0)
+            // The trailing "..." has no row and is never removed.
+            if (listViewCodecs.SelectedItems.Count != 0 && listViewCodecs.SelectedItems[0].Index < ds_codecs.Tables["CodecClass"].Rows.Count)
             {
                 int newCodecIdx = listViewCodecs.SelectedItems[0].Index;
                 // Setting the name to "Deleted" before removal lets the deselection raised by

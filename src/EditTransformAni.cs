@@ -258,7 +258,9 @@ namespace SyveRen
 
 		private void buttonAddAniRul_Click(object sender, System.EventArgs e)
 		{
-			if (SelectedAniTransIndx != -1) // Выбран соотв. элемент
+			// The "..." set has no Id, and a set shown read-only (its rules list disabled) takes
+			// no new rules.
+			if (SelectedAniTransIndx != -1 && SelectedAniTransIndx < ds_anitrans.Tables["AniTransform"].Rows.Count && listViewAniRules.Enabled) // Выбран соотв. элемент
 			{
 				int tid = int.Parse(listViewAniTransform.Items[SelectedAniTransIndx].SubItems[1].Text);
 				int depid = int.Parse(listViewAniTransform.Items[SelectedAniTransIndx].SubItems[2].Text);
@@ -599,7 +601,8 @@ namespace SyveRen
 			listViewAniRules.Items.Add("...");
 			SelectedAniRulesIndx = -1;
 			// A set with DepartmentId 0 is shown read-only to a non-zero department: the list is
-			// disabled so its rules cannot be changed from here.
+			// disabled, and the add button adds nothing while it is, so its rules cannot be
+			// changed from here.
 			if (depid == 0 && DepartId != 0)
 				listViewAniRules.Enabled = false;
 		}

@@ -845,8 +845,8 @@ namespace SyveRen
 
         private void buttonAddAniRul_Click(object sender, EventArgs e)
         {
-            // A rule can only be added under a selected transform.
-            if (SelectedAniTransIndx != -1)
+            // A rule can only be added under a selected transform; the "..." row has no Id.
+            if (SelectedAniTransIndx != -1 && SelectedAniTransIndx < ds_anitrans.Tables["AniTransform"].Rows.Count)
             {
                 int id = int.Parse(listViewAniTransform.Items[SelectedAniTransIndx].SubItems[1].Text);
                 EditAniRules f = new EditAniRules(sqlconnect, id, 0);

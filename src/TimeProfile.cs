@@ -163,11 +163,12 @@ namespace SyveRen
             try
             {
                 // A string shorter than two characters makes Substring throw
-                // ArgumentOutOfRangeException. In that case the user sees a message box and the
-                // exception is still rethrown.
+                // ArgumentOutOfRangeException, and blanks or other non-digits make Convert throw
+                // FormatException. In both cases the user sees a message box and the exception is
+                // still rethrown.
                 time.hours = Convert.ToInt32(time_str.Substring(0, 2));
             }
-            catch (ArgumentOutOfRangeException exc)
+            catch (Exception exc) when (exc is ArgumentOutOfRangeException || exc is FormatException)
             {
                 MessageBox.Show("Не корректно заполнены поля");
                 throw exc;
@@ -184,7 +185,7 @@ namespace SyveRen
                 // parsed.
                 time.minutes = Convert.ToInt32(time_str.Substring(3, 2));
             }
-            catch (ArgumentOutOfRangeException exc)
+            catch (Exception exc) when (exc is ArgumentOutOfRangeException || exc is FormatException)
             {
                 MessageBox.Show("Не корректно заполнены поля");
                 throw exc;
@@ -535,13 +536,17 @@ namespace SyveRen
                 if (this.WorkDayBeg.ToInt() <= this.WorkDayEnd.ToInt())
                 {
                     // For an interval that does not cross midnight, an overlap is the other
-                    // profile's start or end lying strictly inside this one. Touching ends are not
-                    // an overlap, so 09:00-13:00 and 13:00-18:00 pass.
+                    // profile's start or end lying strictly inside this one, or the other
+                    // holding all of this one. Touching ends are not an overlap, so 09:00-13:00
+                    // and 13:00-18:00 pass.
                     if( (time_prof.WorkDayBeg.ToInt() > this.WorkDayBeg.ToInt() &&
                         time_prof.WorkDayBeg.ToInt() < this.WorkDayEnd.ToInt() )
                         ||
                         (time_prof.WorkDayEnd.ToInt() < this.WorkDayEnd.ToInt() &&
-                        time_prof.WorkDayEnd.ToInt() > this.WorkDayBeg.ToInt()))
+                        time_prof.WorkDayEnd.ToInt() > this.WorkDayBeg.ToInt())
+                        ||
+                        (time_prof.WorkDayBeg.ToInt() <= this.WorkDayBeg.ToInt() &&
+                        time_prof.WorkDayEnd.ToInt() >= this.WorkDayEnd.ToInt()))
                     {
                         // Messages from the three day kinds are appended, one per line.
                         res += "-пересекаются по рабочим дням \n";
@@ -565,7 +570,10 @@ namespace SyveRen
                         time_prof.ShortDayBeg.ToInt() < this.ShortDayEnd.ToInt())
                         ||
                         (time_prof.ShortDayEnd.ToInt() < this.ShortDayEnd.ToInt() &&
-                        time_prof.ShortDayEnd.ToInt() > this.ShortDayBeg.ToInt()))
+                        time_prof.ShortDayEnd.ToInt() > this.ShortDayBeg.ToInt())
+                        ||
+                        (time_prof.ShortDayBeg.ToInt() <= this.ShortDayBeg.ToInt() &&
+                        time_prof.ShortDayEnd.ToInt() >= this.ShortDayEnd.ToInt()))
                     {
                         res += "-пересекаются по коротким дням \n";
                     }
@@ -588,7 +596,10 @@ namespace SyveRen
                         time_prof.OffWeekBeg.ToInt() < this.OffWeekEnd.ToInt())
                         ||
                         (time_prof.OffWeekEnd.ToInt() < this.OffWeekEnd.ToInt() &&
-                        time_prof.OffWeekEnd.ToInt() > this.OffWeekBeg.ToInt()))
+                        time_prof.OffWeekEnd.ToInt() > this.OffWeekBeg.ToInt())
+                        ||
+                        (time_prof.OffWeekBeg.ToInt() <= this.OffWeekBeg.ToInt() &&
+                        time_prof.OffWeekEnd.ToInt() >= this.OffWeekEnd.ToInt()))
                     {
                         res += "-пересекаются по выходным дням \n";
                     }

@@ -30,6 +30,9 @@ namespace SyveRen.Tests
 				object set = db.Scalar("SELECT Id FROM AniTransform WHERE DepartmentId=0");
 				Assert.Equal(new[] { "Город | " + set, "..." }, Ui.Rows(main, "listViewAniTransform"));
 
+				// the "..." set takes no rules
+				Ui.Select(main, "listViewAniTransform", "...");
+				Ui.Click(main, "buttonAddAniRul");
 				Ui.Select(main, "listViewAniTransform", "Город");
 				AniRulesJobs(main);
 
@@ -139,6 +142,8 @@ namespace SyveRen.Tests
 					Ui.Show(form, () =>
 					{
 						Assert.Equal(new[] { "..." }, Ui.Rows(form, "listViewAniTransform"));
+						Ui.Select(form, "listViewAniTransform", "...");
+						Ui.Click(form, "buttonAddAniRul");
 						Ui.When<EditAniTransform>(f =>
 						{
 							Ui.Get<TextBox>(f, "textBoxDescr").Text = "Отдел";

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Runtime.Serialization;
 using Xunit;
 
@@ -6,7 +7,7 @@ namespace SyveRen.Tests
 {
 	/// <summary>
 	/// The time rules the incoming-route dialog rests on: "HH:MM" fields read by TimeProfile, the
-	/// bounds STime keeps, and times kept as minutes since midnight. No database is needed: the
+	/// bounds STime keeps, times kept as minutes since midnight, and when profiles overlap. No database is needed: the
 	/// profile is made without its constructor, which would read the database.
 	/// </summary>
 	public class TimeRulesTests
@@ -14,6 +15,27 @@ namespace SyveRen.Tests
 		static TimeProfile Profile()
 		{
 			return (TimeProfile)FormatterServices.GetUninitializedObject(typeof(TimeProfile));
+		}
+
+		/// <summary>A profile of an all-working week whose working, short and off days run from begin to end.</summary>
+		static TimeProfile Profile(string begin, string end)
+		{
+			TimeProfile p = Profile();
+			typeof(TimeProfile).GetField("work_week", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(p, new int[7]);
+			p.WorkDayBeg = p.ShortDayBeg = p.OffWeekBeg = p.GetTimeFromString(begin);
+			p.WorkDayEnd = p.ShortDayEnd = p.OffWeekEnd = p.GetTimeFromString(end);
+			return p;
+		}
+
+		[Fact]
+		public void ProfilesOfOneRouteOverlapWhenEqualOrEnclosingButNotWhenTheyOnlyTouch()
+		{
+			const string all = "-пересекаются по рабочим дням \n-пересекаются по коротким дням \n-пересекаются по выходным дням \n";
+			TimeProfile day = Profile("09:00", "18:00");
+			Assert.Equal(all, day.Compare(Profile("09:00", "18:00")));
+			Assert.Equal(all, day.Compare(Profile("08:00", "19:00")));
+			Assert.Equal(all, day.Compare(Profile("12:00", "20:00")));
+			Assert.Equal("", day.Compare(Profile("18:00", "20:00")));
 		}
 
 		[Fact]

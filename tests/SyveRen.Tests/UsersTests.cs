@@ -209,6 +209,14 @@ namespace SyveRen.Tests
 						Ui.Get<CheckBox>(c, "checkBoxFaxG711").Checked = true;
 						Ui.Select(c, "listViewCodecs", "G729");
 						Ui.Click(c, "buttonDel");
+						// a class begun through "..." and left unnamed keeps the name to type over, so
+						// "..." adds no second one and Delete there removes nothing; then it is deleted
+						Ui.Select(c, "listViewCodecs", "...");
+						Ui.Select(c, "listViewCodecs", "G711");
+						Ui.Select(c, "listViewCodecs", "...");
+						Ui.Click(c, "buttonDel");
+						Ui.Select(c, "listViewCodecs", "Введите имя класса кодеков");
+						Ui.Click(c, "buttonDel");
 						Assert.Equal(new[] { "G711 | G711a (20), G711m (20)", "Факс | G711a (30), FaxG711 (0)", "..." },
 							Ui.Rows(c, "listViewCodecs").Select(r => r.TrimEnd(' ', '|')));
 						Ui.Click(c, "buttonOK");
@@ -224,7 +232,10 @@ namespace SyveRen.Tests
 				});
 				Ui.Click(main, "buttonAddUser");
 			});
-			Assert.Equal(new[] { "Выберите класс кодеков для софтфона или шлюза" }, Ui.Messages);
+			Assert.Equal(new[] { "Класс кодеков должен содержать хотя бы один кодек",
+				"Введите уникальное имя класса кодеков для добавленного ранее кодека",
+				"Класс кодеков должен содержать хотя бы один кодек",
+				"Выберите класс кодеков для софтфона или шлюза" }, Ui.Messages);
 			Assert.Equal(new[] { "G711 3 20 2 20 0 0 0 0", "Факс 3 30 4 0 0 0 0 0" }, db.Table("SELECT ClassName, Codec1, Frame1, Codec2, Frame2, Codec3, Frame3, Codec4, Frame4 FROM CodecClass ORDER BY ClassName")
 				.Rows.Cast<System.Data.DataRow>().Select(r => string.Join(" ", r.ItemArray)));
 			Assert.Equal("Факс", db.Scalar("SELECT ClassName FROM Users, CodecClass WHERE CodecClassId=Id AND PhoneNumber='101'"));
