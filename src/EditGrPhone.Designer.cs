@@ -98,7 +98,7 @@ namespace SyveRen
         {
             try
             {
-                int.Parse(this.textBoxNumber.Text);
+                ulong.Parse(this.textBoxNumber.Text);
             }
             catch
             {

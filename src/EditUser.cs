@@ -107,6 +107,7 @@ namespace SyveRen
 			{
 				EditCodecs ec = new EditCodecs(sqlconnect);
 				ec.ShowDialog();
+				ec.Dispose();
 				InitCodecsList(1);
 			}
 		}
@@ -372,7 +373,8 @@ namespace SyveRen
 			}
 			try
 			{
-				SqlCommand cm = new SqlCommand("SELECT COUNT(*) FROM Users WHERE Login=@login AND UserId<>"+UserId.ToString(), sqlconnect);
+				// Gateway logins count too, as on save.
+				SqlCommand cm = new SqlCommand("SELECT (SELECT COUNT(*) FROM Users WHERE Login=@login AND UserId<>"+UserId.ToString()+")+(SELECT COUNT(*) FROM IntGateways WHERE Login=@login)", sqlconnect);
 				cm.Parameters.AddWithValue("@login", textBoxLogin.Text);
 				if((int)cm.ExecuteScalar() > 0)
 				{

@@ -939,10 +939,11 @@ namespace SyveRen
       try
       {
         var reader = new XmlSerializer(typeof(T));
-        // If Deserialize throws, the file is not closed here.
-        var file   = new FileStream(filename, FileMode.Open);
-        settings   = (T)reader.Deserialize(file);
-        file.Close();
+        using (var file = new FileStream(filename, FileMode.Open))
+        {
+          settings   = (T)reader.Deserialize(file);
+          file.Close();
+        }
       }
       catch (Exception e)
       {
@@ -961,9 +962,11 @@ namespace SyveRen
       try
       {
         var writer = new XmlSerializer(typeof(T));
-        var file   = new StreamWriter(filename);
-        writer.Serialize(file, obj);
-        file.Close();
+        using (var file = new StreamWriter(filename))
+        {
+          writer.Serialize(file, obj);
+          file.Close();
+        }
         res = true;
       }
       catch (Exception e)
