@@ -77,7 +77,10 @@ namespace SyveRen.Tests
 					Ui.Click(f, "buttonSave");
 					Ui.Get<TextBox>(f, "textBoxName").Text = "Бухгалтерия";
 					Ui.Click(f, "buttonSave");
-					Ui.Click(f, "buttonCancel");
+					// its own name is no duplicate
+					Ui.Get<TextBox>(f, "textBoxName").Text = "Касса";
+					Ui.Click(f, "buttonSave");
+					Assert.Equal(DialogResult.OK, f.DialogResult);
 				});
 				Ui.Click(main, "buttonEditGrInter");
 			});

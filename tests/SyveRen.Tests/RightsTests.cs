@@ -125,7 +125,9 @@ namespace SyveRen.Tests
 					Ui.DoubleClick(f, "listViewExtRoutes");
 					Assert.Equal(new[] { "8 | city | 7 | 98 | " + id, "9 | city | 1 |  | " + kept, "..." }, Ui.Rows(f, "listViewExtRoutes"));
 
+					// sorted by priority the selected route moves down, and it is still the one deleted
 					Ui.Select(f, "listViewExtRoutes", "8");
+					Ui.Raise(Ui.Get<ListView>(f, "listViewExtRoutes"), "OnColumnClick", new ColumnClickEventArgs(2));
 					Ui.Key(f, "listViewExtRoutes", Keys.Delete);
 					Assert.Equal(new[] { "9 | city | 1 |  | " + kept, "..." }, Ui.Rows(f, "listViewExtRoutes"));
 					Ui.Click(f, "buttonCancel");
