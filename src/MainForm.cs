@@ -360,7 +360,7 @@ namespace SyveRen
         }
         #endregion
 
-        #region listViewRoutePlan
+        #region Column sorting
         private void listViewRoutePlan_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             // Sort() uses the comparer set as ListViewItemSorter in MainForm_Load, so the new

@@ -9,7 +9,7 @@ namespace SyveRen
 {
     public partial class MainForm : System.Windows.Forms.Form
     {
-        #region CallDataRecords
+        #region Routes
 
         
         private void buttonAddIntRoutes_Click(object sender, System.EventArgs e)
@@ -176,9 +176,9 @@ namespace SyveRen
         }
 
 
-        #endregion CallDataRecords
+        #endregion Routes
 
-        #region EventCalend
+        #region CallDataRecords
 
         private void buttonCDRfind_Click(object sender, System.EventArgs e)
         {
@@ -322,7 +322,7 @@ namespace SyveRen
         {
             buttonAdd_Click(null,null);
         }
-        #endregion EventCalend
+        #endregion CallDataRecords
 
 
 
