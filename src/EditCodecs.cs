@@ -298,13 +298,12 @@ namespace SyveRen
 
         private void listViewCodecs_KeyDown(object sender, KeyEventArgs e)
         {
-            // Key codes 46 and 45 are Delete and Insert.
-            if (e.KeyValue == 46)   // delete
+            if (e.KeyCode == Keys.Delete)
             {
                 buttonDel_Click(sender, e);
                 buttonDel.Focus();
             }
-            else if (e.KeyValue == 45)   //insert
+            else if (e.KeyCode == Keys.Insert)
                 buttonAdd_Click(sender, null);
         }
 

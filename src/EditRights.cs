@@ -118,15 +118,14 @@ namespace SyveRen
 
 		private void listViewExtRoutes_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			// 46, 13 and 45 are the key codes of Delete, Enter and Insert.
-			if(e.KeyValue==46)
+			if(e.KeyCode == Keys.Delete)
 			{
 				buttonDelRoute_Click(sender,e);
 
-			}else if(e.KeyValue==13)
+			}else if(e.KeyCode == Keys.Enter)
 			{
 				buttonEditRoute_Click(sender,e);
-			}else if(e.KeyValue==45)
+			}else if(e.KeyCode == Keys.Insert)
 			{
 				buttonAddRoute_Click(sender,e);
 			}

@@ -215,12 +215,11 @@ namespace SyveRen
 
 		private void listViewAniTransform_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			// 46, 13 and 45 are the Windows virtual key codes for Delete, Enter and Insert.
-			if (e.KeyValue == 46) //VK_DELETE
+			if (e.KeyCode == Keys.Delete)
 				buttonDelAniTr_Click(sender, e);
-			else if (e.KeyValue == 13) //VK_RETURN
+			else if (e.KeyCode == Keys.Enter)
 				buttonEditAniTr_Click(sender, e);
-			else if (e.KeyValue == 45) //VK_INSERT
+			else if (e.KeyCode == Keys.Insert)
 				buttonAddAniTr_Click(sender, e);
 		}
 
@@ -301,11 +300,11 @@ namespace SyveRen
 
 		private void listViewAniRules_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if (e.KeyValue == 46) //VK_DELETE
+			if (e.KeyCode == Keys.Delete)
 				buttonDelAniRul_Click(sender, e);
-			else if (e.KeyValue == 13) //VK_RETURN
+			else if (e.KeyCode == Keys.Enter)
 				buttonEditAniRul_Click(sender, e);
-			else if (e.KeyValue == 45) //VK_INSERT
+			else if (e.KeyCode == Keys.Insert)
 				buttonAddAniRul_Click(sender, e);
 		}
 

@@ -146,30 +146,30 @@ namespace SyveRen
         }
         private void listViewInRoute_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if (e.KeyValue == 46)
+            if (e.KeyCode == Keys.Delete)
             {
                 buttonDelInRoute_Click(sender, e);
             }
-            else if (e.KeyValue == 13)
+            else if (e.KeyCode == Keys.Enter)
             {
                 buttonEditInRoute_Click(sender, e);
             }
-            else if (e.KeyValue == 45)
+            else if (e.KeyCode == Keys.Insert)
             {
                 buttonAddInRoute_Click(sender, e);
             }
         }
         private void listViewIntRoutes_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if (e.KeyValue == 46)
+            if (e.KeyCode == Keys.Delete)
             {
                 buttonDelIntRoutes_Click(sender, e);
             }
-            else if (e.KeyValue == 13)
+            else if (e.KeyCode == Keys.Enter)
             {
                 buttonEditIntRoutes_Click(sender, e);
             }
-            else if (e.KeyValue == 45)
+            else if (e.KeyCode == Keys.Insert)
             {
                 buttonAddIntRoutes_Click(sender, e);
             }
@@ -378,15 +378,15 @@ namespace SyveRen
 
         private void listViewConfPhones_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if (e.KeyValue == 46)
+            if (e.KeyCode == Keys.Delete)
             {
                 buttonDelConfPh_Click(sender, e);
             }
-            else if (e.KeyValue == 13)
+            else if (e.KeyCode == Keys.Enter)
             {
                 buttonEditConfPh_Click(sender, e);
             }
-            else if (e.KeyValue == 45)
+            else if (e.KeyCode == Keys.Insert)
             {
                 buttonAddConfPh_Click(sender, e);
             }
@@ -529,15 +529,15 @@ namespace SyveRen
 
         private void listViewUserConf_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if (e.KeyValue == 46)
+            if (e.KeyCode == Keys.Delete)
             {
                 buttonDelConfUser_Click(sender, e);
             }
-            else if (e.KeyValue == 13)
+            else if (e.KeyCode == Keys.Enter)
             {
                 buttonEditConfUser_Click(sender, e);
             }
-            else if (e.KeyValue == 45)
+            else if (e.KeyCode == Keys.Insert)
             {
                 buttonAddConfUser_Click(sender, e);
             }

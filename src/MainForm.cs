@@ -656,19 +656,18 @@ namespace SyveRen
 
         private void listViewExtGateways_KeyDown(object sender, KeyEventArgs e)
         {
-            // 46, 13 and 45 are the Delete, Enter and Insert key codes. Each one runs the same
-            // handler as its button.
-            if (e.KeyValue == 46) // Delete
+            // Delete, Enter and Insert each run the same handler as its button.
+            if (e.KeyCode == Keys.Delete)
             {
                 buttonDelExtGw_Click(sender, e);
                 return;
             }
-            if (e.KeyValue == 13) // Enter (Редактирование)
+            if (e.KeyCode == Keys.Enter) // Enter (Редактирование)
             {
                 buttonEditExtGw_Click(sender, e);
                 return;
             }
-            if (e.KeyValue == 45) // Insert (добавление)
+            if (e.KeyCode == Keys.Insert) // Insert (добавление)
             {
                 buttonAddExtGw_Click(sender, e);
             }
@@ -786,17 +785,17 @@ namespace SyveRen
 
         private void listViewAniTransform_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 46) // Delete
+            if (e.KeyCode == Keys.Delete)
             {
                 buttonDelAniTr_Click(sender, e);
                 return;
             }
-            if (e.KeyValue == 13) // Enter (Редактирование)
+            if (e.KeyCode == Keys.Enter) // Enter (Редактирование)
             {
                 buttonEditAniTr_Click(sender, e);
                 return;
             }
-            if (e.KeyValue == 45) // Insert (добавление)
+            if (e.KeyCode == Keys.Insert) // Insert (добавление)
             {
                 buttonAddAniTr_Click(sender, e);
             }
@@ -892,17 +891,17 @@ namespace SyveRen
 
         private void listViewAniRules_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 46) // Delete
+            if (e.KeyCode == Keys.Delete)
             {
                 buttonDelAniRul_Click(sender, e);
                 return;
             }
-            if (e.KeyValue == 13) // Enter (Редактирование)
+            if (e.KeyCode == Keys.Enter) // Enter (Редактирование)
             {
                 buttonEditAniRul_Click(sender, e);
                 return;
             }
-            if (e.KeyValue == 45) // Insert (добавление)
+            if (e.KeyCode == Keys.Insert) // Insert (добавление)
             {
                 buttonAddAniRul_Click(sender, e);
             }

@@ -70,17 +70,17 @@ namespace SyveRen
 		}
 
 		/// <summary>
-		/// Key codes 46, 13 and 45 are Delete, Enter and Insert. Every list's KeyDown handler in
-		/// this file maps them the same way: Delete removes, Enter edits and Insert adds.
+		/// Every list's KeyDown handler in this file maps the keys the same way: Delete removes,
+		/// Enter edits and Insert adds.
 		/// </summary>
 		private void listViewRight_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if (e.KeyValue == 46)
+			if (e.KeyCode == Keys.Delete)
 				buttonDelRight_Click (sender, e);	
 			else
-				if (e.KeyValue == 13)
+				if (e.KeyCode == Keys.Enter)
 					buttonEditRight_Click (sender, e);	
-				else if (e.KeyValue == 45)
+				else if (e.KeyCode == Keys.Insert)
 					buttonAddRight_Click (sender, e);
 		}
 		private void listViewRoutePlan_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -164,13 +164,13 @@ namespace SyveRen
 
 		private void listViewRoutePlan_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if (e.KeyValue == 46)
+			if (e.KeyCode == Keys.Delete)
 				buttonDelRoutePlan_Click (sender, e);	
 			else
-				if (e.KeyValue == 13)
+				if (e.KeyCode == Keys.Enter)
 					buttonEditRoutePlan_Click (sender, e);	
 				else
-					if (e.KeyValue == 45)
+					if (e.KeyCode == Keys.Insert)
 						buttonAddRoutePlan_Click (sender, e);	
 		}
 
@@ -293,13 +293,13 @@ namespace SyveRen
 
 		private void listViewIntGateway_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if (e.KeyValue == 46)
+			if (e.KeyCode == Keys.Delete)
 				buttonDelIntGw_Click (sender, e);	
 			else
-				if (e.KeyValue == 13)
+				if (e.KeyCode == Keys.Enter)
 					buttonEditIntGw_Click (sender, e);	
 				else
-					if (e.KeyValue == 45)
+					if (e.KeyCode == Keys.Insert)
 						buttonAddIntGw_Click (sender, e);	
 		}
 
@@ -479,13 +479,13 @@ namespace SyveRen
 
 		private void listViewUsers_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if (e.KeyValue == 46)
+			if (e.KeyCode == Keys.Delete)
 				buttonDelUser_Click (sender, e);	
 			else
-				if (e.KeyValue == 13)
+				if (e.KeyCode == Keys.Enter)
 					buttonEditUser_Click (sender, e);	
 				else
-					if (e.KeyValue == 45)
+					if (e.KeyCode == Keys.Insert)
 						buttonAddUser_Click (sender, e);	
 		}
 
@@ -583,13 +583,13 @@ namespace SyveRen
 
 		private void listViewGrPhones_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if (e.KeyValue == 46)
+			if (e.KeyCode == Keys.Delete)
 				buttonDelGrPhone_Click (sender, e);	
 			else
-				if (e.KeyValue == 13)
+				if (e.KeyCode == Keys.Enter)
 					buttonEditGrPhone_Click (sender, e);	
 				else
-					if (e.KeyValue == 45)
+					if (e.KeyCode == Keys.Insert)
 						buttonAddGrPhone_Click (sender, e);	
 		}
 
@@ -672,13 +672,13 @@ namespace SyveRen
 
 		private void listViewGrPhUser_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if (e.KeyValue == 46)
+			if (e.KeyCode == Keys.Delete)
 				buttonDelGrUser_Click (sender, e);	
 			else
-				if (e.KeyValue == 13)
+				if (e.KeyCode == Keys.Enter)
 					buttonEditGrUser_Click (sender, e);	
 				else
-					if (e.KeyValue == 45)
+					if (e.KeyCode == Keys.Insert)
 						buttonAddGrUser_Click (sender, e);	
 		}
 
@@ -784,13 +784,13 @@ namespace SyveRen
 
 		private void listViewIntercept_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if (e.KeyValue == 46)
+			if (e.KeyCode == Keys.Delete)
 				buttonDelGrInter_Click (sender, e);	
 			else
-				if (e.KeyValue == 13)
+				if (e.KeyCode == Keys.Enter)
 					buttonEditGrInter_Click (sender, e);	
 				else
-					if (e.KeyValue == 45)
+					if (e.KeyCode == Keys.Insert)
 						buttonAddGrInter_Click (sender, e);	
 		}
 
@@ -930,13 +930,13 @@ namespace SyveRen
 
 		private void listViewWav_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if (e.KeyValue == 46)
+			if (e.KeyCode == Keys.Delete)
 				buttonDelWav_Click (sender, e);	
 			else
-				if (e.KeyValue == 13)
+				if (e.KeyCode == Keys.Enter)
 					buttonEditWav_Click (sender, e);	
 				else
-					if (e.KeyValue == 45)
+					if (e.KeyCode == Keys.Insert)
 						buttonAddWav_Click (sender, e);	
 		}
 
