@@ -44,7 +44,7 @@ namespace SyveRen
             catch(SqlException)
             {
                 _id = -1;
-                _dayType = -1;
+                _dayType = (int)DayTypes.DefaultValue;
                 // Returning here leaves the entry at DefaultValue and skips the type query.
                 return;
             }
@@ -55,11 +55,11 @@ namespace SyveRen
                 command.Parameters.AddWithValue("@Id", _id);
                 // A null result means no row holds this id, so the type falls back to
                 // DefaultValue.
-                _dayType = (int)(command.ExecuteScalar() ?? -1);
+                _dayType = (int)(command.ExecuteScalar() ?? (int)DayTypes.DefaultValue);
             }
             catch (SqlException)
             {
-                _dayType = -1;
+                _dayType = (int)DayTypes.DefaultValue;
             }
         }
 
@@ -80,7 +80,7 @@ namespace SyveRen
             catch(SqlException)
             {
                 _id = -1;
-                _dayType = -1;
+                _dayType = (int)DayTypes.DefaultValue;
                 return;
             }
             try
@@ -92,7 +92,7 @@ namespace SyveRen
             }
             catch
             {
-                _dayType = -1;
+                _dayType = (int)DayTypes.DefaultValue;
             }
         }
 
@@ -169,19 +169,19 @@ namespace SyveRen
             switch ((DayTypes) _dayType)
             {
                 case DayTypes.DefaultValue:
-                    _dayType = 0;
+                    _dayType = (int)DayTypes.WorkDay;
                     break;
                 case DayTypes.WorkDay:
-                    _dayType = 1;
+                    _dayType = (int)DayTypes.ShortDay;
                     break;
                 case DayTypes.ShortDay:
-                    _dayType = 2;
+                    _dayType = (int)DayTypes.OffWeekDay;
                     break;
                 case DayTypes.OffWeekDay:
-                    _dayType = 3;
+                    _dayType = (int)DayTypes.HolyDay;
                     break;
                 case DayTypes.HolyDay:
-                    _dayType = -1;
+                    _dayType = (int)DayTypes.DefaultValue;
                     break;
             }
             needSaveFlag = true;
@@ -198,7 +198,7 @@ namespace SyveRen
                     // DefaultValue (-1). No row with a real type inserts, a row with a real type
                     // updates, and a row with DefaultValue deletes. No row with DefaultValue runs
                     // nothing but still clears the flag.
-                    if ((_id == -1) & (_dayType != -1))
+                    if ((_id == -1) & (_dayType != (int)DayTypes.DefaultValue))
                     {
                         SqlCommand command = new SqlCommand("", _sqlConn);
                         command.CommandText = "INSERT INTO InCallRouteCalendar (Month,Day,Type,DepartmentId) VALUES(@Month,@Day,@Type,@DepartmentId);SELECT CAST(SCOPE_IDENTITY() AS int);";
@@ -210,7 +210,7 @@ namespace SyveRen
                         _id = (int)command.ExecuteScalar();
                     }
                     else
-                        if ((_id != -1) && (_dayType != -1))
+                        if ((_id != -1) && (_dayType != (int)DayTypes.DefaultValue))
                         {
                             SqlCommand command = new SqlCommand("", _sqlConn);
                             command.CommandText = "UPDATE InCallRouteCalendar SET Month=@Month,Day=@Day,Type=@Type,DepartmentId=@DepartmentId WHERE id=@Id;";
@@ -223,7 +223,7 @@ namespace SyveRen
                            
                         }
                         else 
-                            if ((_id != -1) && (_dayType == -1))
+                            if ((_id != -1) && (_dayType == (int)DayTypes.DefaultValue))
                             {
                                 SqlCommand command = new SqlCommand("", _sqlConn);
                                 command.CommandText = "DELETE FROM InCallRouteCalendar WHERE id=@Id";

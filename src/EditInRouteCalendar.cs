@@ -62,10 +62,10 @@ namespace SyveRen
 			}
 			// Covers the current UTC year, so 365 or 366 rows; near New Year this year can differ
 			// from the local one.
-			DateTime CalendarDate = new DateTime(DateTime.UtcNow.Year,1,1);
+			DateTime date = new DateTime(DateTime.UtcNow.Year,1,1);
 			listViewCalendar.BeginUpdate();
-			for(;CalendarDate.Year == DateTime.UtcNow.Year;CalendarDate = CalendarDate.AddDays(1)){
-				SyveRen.CalendarDate d = CreateCalendarDate(CalendarDate);
+			for(;date.Year == DateTime.UtcNow.Year;date = date.AddDays(1)){
+				CalendarDate d = CreateCalendarDate(date);
 				listViewCalendar.Items.Add(d.ToListVilewItem());
 			}
 			listViewCalendar.EndUpdate();
@@ -83,7 +83,7 @@ namespace SyveRen
 		/// </summary>
 		private CalendarDate CreateCalendarDate(DateTime date)
 		{
-			CalendarDate day = new CalendarDate(-1,date,-1,_departId,_sqlConn);
+			CalendarDate day = new CalendarDate(-1,date,(int)CalendarDate.DayTypes.DefaultValue,_departId,_sqlConn);
 			if(checkBoxAllDepCalendarShow.Checked)
 			{
 				foreach(DataRow grow in _calendarData.Tables["AllDepartCallendar"].Rows)
@@ -99,7 +99,7 @@ namespace SyveRen
 					} 
 					catch
 					{
-						day = new CalendarDate(-1,date,-1,_departId,_sqlConn);
+						day = new CalendarDate(-1,date,(int)CalendarDate.DayTypes.DefaultValue,_departId,_sqlConn);
 					}
 				}
 			}
@@ -114,7 +114,7 @@ namespace SyveRen
 				} 
 				catch
 				{
-					day = new CalendarDate(-1,date,-1,_departId,_sqlConn);
+					day = new CalendarDate(-1,date,(int)CalendarDate.DayTypes.DefaultValue,_departId,_sqlConn);
 				}
 			}
 
@@ -159,7 +159,7 @@ namespace SyveRen
 				{
 					foreach( ListViewItem item in listViewCalendar.Items)
 					{
-						SyveRen.CalendarDate calendarDay = (SyveRen.CalendarDate) item.Tag;
+						CalendarDate calendarDay = (CalendarDate) item.Tag;
 						if(calendarDay.Day == ((int)grow["Day"] ) & calendarDay.Month == ((int)grow["Month"]))
 						{
 							calendarDay.DateType = (int) grow["Type"];
@@ -203,7 +203,7 @@ namespace SyveRen
 		{
 			foreach(ListViewItem item in listViewCalendar.Items)
 			{
-				((SyveRen.CalendarDate)item.Tag).SaveData();
+				((CalendarDate)item.Tag).SaveData();
 			}
 
 			Close();
