@@ -22,7 +22,7 @@ namespace SyveRen
 	/// </summary>
 	public class DataBaseObject : IDisposable
 	{
-		private string select_queue;
+		private string select_query;
 		private SqlConnection con;
 		
 		protected DataRow currient_row;
@@ -48,12 +48,12 @@ namespace SyveRen
 		{
 			get
 			{
-				return this.select_queue;
+				return this.select_query;
 			}
 			set
 			{
-				this.select_queue = value;
-				a_source = new SqlDataAdapter(this.select_queue, this.con);
+				this.select_query = value;
+				a_source = new SqlDataAdapter(this.select_query, this.con);
 				// The builder attaches itself to the adapter, so it is needed even though b is
 				// never used.
 				SqlCommandBuilder b = new SqlCommandBuilder(this.a_source);
@@ -64,7 +64,7 @@ namespace SyveRen
 		{
 			this.con = connection;
 			
-			this.select_queue = "";
+			this.select_query = "";
 			this.t_source = new DataTable();
 			a_source = new SqlDataAdapter("", this.con);
 		}
@@ -72,13 +72,13 @@ namespace SyveRen
 		/// <summary>
 		/// Производится автозаполнение данных после того, как будет введен SELECT запрос.
 		/// </summary>
-		public DataBaseObject(string sql_select_queue, SqlConnection connection)
+		public DataBaseObject(string sql_select_query, SqlConnection connection)
 		{
 			this.con = connection;
-			this.select_queue = sql_select_queue;
+			this.select_query = sql_select_query;
 			
 			this.t_source = new DataTable();
-			a_source = new SqlDataAdapter(this.select_queue, this.con);
+			a_source = new SqlDataAdapter(this.select_query, this.con);
 			SqlCommandBuilder b = new SqlCommandBuilder(this.a_source);
 			this.a_source.Fill(this.t_source);
 			
@@ -88,13 +88,13 @@ namespace SyveRen
 			InitPropertyFunc(ref c_row, this, OperationState.Read);
 		}
 		
-		public DataBaseObject(string sql_select_queue, SqlConnection connection, bool InsertNewRecord)
+		public DataBaseObject(string sql_select_query, SqlConnection connection, bool InsertNewRecord)
 		{
 			this.con = connection;
-			this.select_queue = sql_select_queue;
+			this.select_query = sql_select_query;
 			
 			this.t_source = new DataTable();
-			a_source = new SqlDataAdapter(this.select_queue, this.con);
+			a_source = new SqlDataAdapter(this.select_query, this.con);
 			SqlCommandBuilder b = new SqlCommandBuilder(this.a_source);
 			this.a_source.Fill(this.t_source);
 			

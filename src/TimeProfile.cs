@@ -23,7 +23,7 @@ namespace SyveRen
         /// Запрос, возвращающий коллекцию профилей. Если измениться структура данных в файле базы RALNONO, необходимо внести
         /// изменения сюда.
         /// </summary>
-        public  static string get_time_profile_queue = "SELECT * FROM InCallRouteTimeProfiles";
+        public  static string get_time_profile_query = "SELECT * FROM InCallRouteTimeProfiles";
 
         private SqlConnection _sqlConn;
 
@@ -72,7 +72,7 @@ namespace SyveRen
         /// </summary>
         /// <param name="ProfID"> ИД возвращаемого профиля.</param>
         public TimeProfile(int ProfID, SqlConnection connection)
-            :base( get_time_profile_queue + " WHERE id="+ProfID.ToString(), connection)
+            :base( get_time_profile_query + " WHERE id="+ProfID.ToString(), connection)
         {
             _sqlConn = connection;
             prof_id = ProfID;
@@ -84,18 +84,18 @@ namespace SyveRen
         /// </summary>
         /// <param name="Prof_Name">Имя профиля</param>
         public TimeProfile(string Prof_Name, SqlConnection connection)
-            :base( get_time_profile_queue, connection, true )
+            :base( get_time_profile_query, connection, true )
         {
             _sqlConn = connection;
 
             prof_name = Prof_Name;
             // 'получаем id профиля
-            SqlCommand btemp = new SqlCommand("", connection);
+            SqlCommand command = new SqlCommand("", connection);
             // The base constructor, called with true, has already added the row. The highest id in
             // the table is then taken as this profile's id, so this has to run after the base
             // call.
-            btemp.CommandText = "SELECT MAX(id) FROM InCallRouteTimeProfiles";
-            prof_id = (int)btemp.ExecuteScalar();
+            command.CommandText = "SELECT MAX(id) FROM InCallRouteTimeProfiles";
+            prof_id = (int)command.ExecuteScalar();
             // Writes prof_name and the other fields into the new row under the id just read.
             SetDBdata();
         }
@@ -350,44 +350,44 @@ namespace SyveRen
                 // 8-15 the begin/end pairs (work, off, short, holiday), 16 the name and 17 the
                 // holiday flag. Column 0 is never touched here.
                 case OperationState.InsertingNew:
+                    // Every weekday starts as working (0), and every begin/end pair starts as
+                    // 540-1080, that is 09:00-18:00.
 
                     //work_week
                     for (int i = 1; i <= 7; i++) 
-                        row[i] = (int)0;
+                        row[i] = 0;
 
                     //TimetWork
-                    row[8] = (int)540;
+                    row[8] = 540;
 
                     //Time2Work
-                    row[9] = (int)1080;
+                    row[9] = 1080;
 
                     //OfficeTimeWork
-                    row[10] = (int)540;
+                    row[10] = 540;
 
                     //OfficeTime2Work
-                    row[11] = (int)1080;
+                    row[11] = 1080;
 
                     //ShortTimeWork
-                    row[12] = (int)540;
+                    row[12] = 540;
 
                     //ShortTime2Work
-                    row[13] = (int)1080;
+                    row[13] = 1080;
 
                     //HolidayTimeWork
-                    row[14] = (int)540;
+                    row[14] = 540;
 
                     //HolidayTime2Work
-                    row[15] = (int)1080;
+                    row[15] = 1080;
 
                     //profile_name
-                    row[16] = (string)"Новый профиль";
+                    row[16] = "Новый профиль";
                     // New profiles start with holiday handling off.
-                    row[17] = (int)0;
+                    row[17] = 0;
 
                     break;
 
-                // Every weekday starts as working (0), and every begin/end pair starts as
-                // 540-1080, that is 09:00-18:00.
                 case OperationState.Read:
 
                     //work_week
@@ -434,36 +434,36 @@ namespace SyveRen
 
                     //work_week	
                     for (int i = 1; i <= 7; i++)
-                        row[i] = (int)work_week[i-1];
+                        row[i] = work_week[i-1];
                   
                     //TimetWork
-                    row[8] = (int)wd_b;
+                    row[8] = wd_b;
 
                     //Time2Work
-                    row[9] = (int)wd_e;
+                    row[9] = wd_e;
 
                     //OfficeTimeWork
-                    row[10] = (int)ow_b;
+                    row[10] = ow_b;
 
                     //OfficeTime2Work
-                    row[11] = (int)ow_e;
+                    row[11] = ow_e;
 
                     //ShortTimeWork
-                    row[12] = (int)sd_b;
+                    row[12] = sd_b;
 
                     //ShortTime2Work
-                    row[13] = (int)sd_e;
+                    row[13] = sd_e;
 
                     //HolidayTimeWork
-                    row[14] = (int)hd_b;
+                    row[14] = hd_b;
 
                     //HolidayTime2Work
-                    row[15] = (int)hd_e;
+                    row[15] = hd_e;
 
                     //profile_name
-                    row[16] = (string)prof_name;
+                    row[16] = prof_name;
                     // This branch stores a bool, while insertion stores an int in the same column.
-                    row[17] = (bool)work_on_holy;
+                    row[17] = work_on_holy;
                     break;
             }
 
