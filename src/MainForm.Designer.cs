@@ -1159,7 +1159,7 @@ namespace SyveRen
             this.buttonRefreshUsers.TabIndex = 13;
             this.buttonRefreshUsers.Text = "Обновить";
             this.buttonRefreshUsers.UseVisualStyleBackColor = true;
-            this.buttonRefreshUsers.Click += new System.EventHandler(this.comboBoxUserDept_SelectedValueChanged);
+            this.buttonRefreshUsers.Click += new System.EventHandler(this.buttonRefreshUsers_Click);
             // 
             // buttonDelUser
             // 

@@ -338,9 +338,9 @@ namespace SyveRen
                 int phoneid = 0;
                 if (SelectedConfPhonesIndx < ds_confphones.Tables["ConfPttPhones"].Rows.Count)
                     phoneid = int.Parse(listViewConfPhones.Items[SelectedConfPhonesIndx].SubItems[4].Text);
-                EditConfPhone eintroute = new EditConfPhone(sqlconnect, departid, phoneid);
+                EditConfPhone econfphone = new EditConfPhone(sqlconnect, departid, phoneid);
 
-                if (eintroute.ShowDialog().Equals(DialogResult.OK))
+                if (econfphone.ShowDialog().Equals(DialogResult.OK))
                 {
                     InitConfPhones(departid);
                 }
@@ -401,9 +401,9 @@ namespace SyveRen
             {
                 return;
             }
-            EditConfPhone eintroute = new EditConfPhone(sqlconnect, departid, 0);
+            EditConfPhone econfphone = new EditConfPhone(sqlconnect, departid, 0);
 
-            if (eintroute.ShowDialog().Equals(DialogResult.OK))
+            if (econfphone.ShowDialog().Equals(DialogResult.OK))
             {
                 InitConfPhones(departid);
             }

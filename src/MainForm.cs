@@ -543,8 +543,7 @@ namespace SyveRen
                 // passes. Any other row takes its database id from subitem 5.
                 int gw_id = listViewExtGateways.Items[SelectedExtGwIndx].Text == "..." ? 0 : int.Parse(listViewExtGateways.Items[SelectedExtGwIndx].SubItems[5].Text);
                 EditExtGateway f = new EditExtGateway(sqlconnect, id, gw_id);
-                DialogResult DR = f.ShowDialog();
-                if (DR.Equals(DialogResult.OK))
+                if (f.ShowDialog().Equals(DialogResult.OK))
                 {
                     // The list is reloaded only when the editor returns OK.
                     InitExtGateway(id);
@@ -582,8 +581,7 @@ namespace SyveRen
                 return;
             }
             EditExtGateway f = new EditExtGateway(sqlconnect, id, 0);
-            DialogResult DR = f.ShowDialog();
-            if (DR.Equals(DialogResult.OK))
+            if (f.ShowDialog().Equals(DialogResult.OK))
             {
                 InitExtGateway(id);
             }
@@ -712,8 +710,7 @@ namespace SyveRen
                     id = int.Parse(listViewAniTransform.Items[SelectedAniTransIndx].SubItems[1].Text);
                 }
                 EditAniTransform f = new EditAniTransform(sqlconnect, id, 0);
-                DialogResult DR = f.ShowDialog();
-                if (DR.Equals(DialogResult.OK))
+                if (f.ShowDialog().Equals(DialogResult.OK))
                 {
                     InitAniTrans();
                 }
@@ -731,8 +728,7 @@ namespace SyveRen
         private void buttonAddAniTr_Click(object sender, EventArgs e)
         {
             EditAniTransform f = new EditAniTransform(sqlconnect, 0, 0);
-            DialogResult DR = f.ShowDialog();
-            if (DR.Equals(DialogResult.OK))
+            if (f.ShowDialog().Equals(DialogResult.OK))
             {
                 InitAniTrans();
             }
@@ -829,8 +825,7 @@ namespace SyveRen
                 // The parent transform id is taken from the transform list, not from the rule row.
                 int t_id = int.Parse(listViewAniTransform.Items[SelectedAniTransIndx].SubItems[1].Text);
                 EditAniRules f = new EditAniRules(sqlconnect, t_id, r_id);
-                DialogResult DR = f.ShowDialog();
-                if (DR.Equals(DialogResult.OK))
+                if (f.ShowDialog().Equals(DialogResult.OK))
                 {
                     InitAniRules(t_id);
                 }
@@ -849,8 +844,7 @@ namespace SyveRen
             {
                 int id = int.Parse(listViewAniTransform.Items[SelectedAniTransIndx].SubItems[1].Text);
                 EditAniRules f = new EditAniRules(sqlconnect, id, 0);
-                DialogResult DR = f.ShowDialog();
-                if (DR.Equals(DialogResult.OK))
+                if (f.ShowDialog().Equals(DialogResult.OK))
                 {
                     InitAniRules(id);
                 }
@@ -929,8 +923,7 @@ namespace SyveRen
                     r_id = int.Parse(listViewRight.Items[SelectedRightsIndx].SubItems[2].Text);
                 }
                 EditRights f = new EditRights(sqlconnect, d_id, r_id);
-                DialogResult DR = f.ShowDialog();
-                if (DR.Equals(DialogResult.OK))
+                if (f.ShowDialog().Equals(DialogResult.OK))
                 {
                     InitRights(d_id);
                 }

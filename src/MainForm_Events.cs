@@ -47,7 +47,7 @@ namespace SyveRen
 						sqlconnect);
 					// Column 2 holds the group id. The one @RightId parameter is reused by every
 					// statement below, because only CommandText changes between them.
-					cmd.Parameters.AddWithValue("@RightId", listViewRight.Items[SelectedRightsIndx].SubItems[2].Text.ToString());
+					cmd.Parameters.AddWithValue("@RightId", listViewRight.Items[SelectedRightsIndx].SubItems[2].Text);
 					cmd.ExecuteNonQuery();		
 					// This must run before the users are deleted. The subquery finds the users
 					// through Users.RightId, so once those rows are gone it would match nothing.
@@ -147,7 +147,7 @@ namespace SyveRen
 				{
 					SqlCommand cmd = new SqlCommand("DELETE Routes WHERE Id=@Id",
 						sqlconnect);
-					cmd.Parameters.AddWithValue("@Id", listViewRoutePlan.Items[SelectedRoutePlanIndx].SubItems[6].Text.ToString());
+					cmd.Parameters.AddWithValue("@Id", listViewRoutePlan.Items[SelectedRoutePlanIndx].SubItems[6].Text);
 					cmd.ExecuteNonQuery();
 					// After every route deletion this increments the routes counter in every row
 					// of events.
@@ -263,7 +263,7 @@ namespace SyveRen
 					return;
 				}
 				string gwName = listViewIntGateway.Items[SelectedIntGwIndx].Text;
-				int GwId = int.Parse (listViewIntGateway.Items[SelectedIntGwIndx].SubItems[4].Text.ToString());
+				int GwId = int.Parse (listViewIntGateway.Items[SelectedIntGwIndx].SubItems[4].Text);
 				
 				// Asks for confirmation and returns without deleting if the user declines. The
 				// count query checks whether any lines are bound to the gateway.
@@ -383,7 +383,7 @@ namespace SyveRen
 			}
 		}
 
-		private void comboBoxUserDept_SelectedValueChanged(object sender, System.EventArgs e)
+		private void buttonRefreshUsers_Click(object sender, System.EventArgs e)
 		{
 			InitUsers(DepartId);
 		}
@@ -451,8 +451,8 @@ namespace SyveRen
 					// it; this first statement does not.
 					SqlCommand cmd = new SqlCommand("DELETE Intercept WHERE DepartmentId=" + DepartmentId.ToString() + " AND Phone=@Phone",
 						sqlconnect);
-					cmd.Parameters.AddWithValue("@Phone", listViewUsers.Items[SelectedUserIndx].SubItems[0].Text.ToString());
-					cmd.Parameters.AddWithValue("@UserId", listViewUsers.Items[SelectedUserIndx].SubItems[7].Text.ToString());
+					cmd.Parameters.AddWithValue("@Phone", listViewUsers.Items[SelectedUserIndx].SubItems[0].Text);
+					cmd.Parameters.AddWithValue("@UserId", listViewUsers.Items[SelectedUserIndx].SubItems[7].Text);
 					cmd.ExecuteNonQuery();		
 					// Lines of the user are released rather than deleted, and group routes of the
 					// user are removed. Only after that is the user row deleted.
@@ -526,8 +526,8 @@ namespace SyveRen
 				if (SelectedGrPhonesIndx < ds_grphones.Tables["GroupPhones"].Rows.Count)
 					GrPhonesId = int.Parse (listViewGrPhones.Items[SelectedGrPhonesIndx].SubItems[1].Text);
 				
-				EditGrPhone UserDlg = new EditGrPhone (sqlconnect, DepartmentId, GrPhonesId);
-				if (UserDlg.ShowDialog().Equals(DialogResult.OK) == true)
+				EditGrPhone GrPhoneDlg = new EditGrPhone (sqlconnect, DepartmentId, GrPhonesId);
+				if (GrPhoneDlg.ShowDialog().Equals(DialogResult.OK) == true)
 					InitGrPhones (DepartmentId);
 				SetSelectedItem(listViewGrPhones, GrPhonesId, 1);
 			}
@@ -543,8 +543,8 @@ namespace SyveRen
 			int DepartmentId = DepartId;
 			if (DepartmentId == -1)
 				return;
-			EditGrPhone UserDlg = new EditGrPhone (sqlconnect, DepartmentId, 0);
-			if (UserDlg.ShowDialog().Equals(DialogResult.OK) == true)
+			EditGrPhone GrPhoneDlg = new EditGrPhone (sqlconnect, DepartmentId, 0);
+			if (GrPhoneDlg.ShowDialog().Equals(DialogResult.OK) == true)
 				InitGrPhones(DepartmentId);
 		}
 
@@ -565,7 +565,7 @@ namespace SyveRen
 					// @PhoneId parameter is used for both statements.
 					SqlCommand cmd = new SqlCommand("DELETE GroupRoutes WHERE PhoneId=@PhoneId",
 						sqlconnect);
-					cmd.Parameters.AddWithValue("@PhoneId", listViewGrPhones.Items[SelectedGrPhonesIndx].SubItems[1].Text.ToString());
+					cmd.Parameters.AddWithValue("@PhoneId", listViewGrPhones.Items[SelectedGrPhonesIndx].SubItems[1].Text);
 					cmd.ExecuteNonQuery();		
 					cmd.CommandText = "DELETE GroupPhones WHERE Id=@PhoneId";
 					cmd.ExecuteNonQuery();		
@@ -744,8 +744,7 @@ namespace SyveRen
 		private void buttonAddGrInter_Click(object sender, System.EventArgs e)
 		{
 			int GrInterceptId = 0;
-			int depId = 0;
-			depId = DepartId;
+			int depId = DepartId;
 
 			EditInterceptGroup GrDlg = new EditInterceptGroup (sqlconnect, depId, GrInterceptId);
 			if (GrDlg.ShowDialog().Equals(DialogResult.OK) == true)
@@ -768,7 +767,7 @@ namespace SyveRen
 					// Intercept members of the group are deleted before the group row.
 					SqlCommand cmd = new SqlCommand("DELETE Intercept WHERE GroupId=@GroupId",
 						sqlconnect);
-					cmd.Parameters.AddWithValue("@GroupId", listViewIntercept.Items[SelectedGrInterceptIndx].SubItems[1].Text.ToString());
+					cmd.Parameters.AddWithValue("@GroupId", listViewIntercept.Items[SelectedGrInterceptIndx].SubItems[1].Text);
 					cmd.ExecuteNonQuery();		
 					cmd.CommandText = "DELETE InterceptGroup WHERE Id=@GroupId";
 					cmd.ExecuteNonQuery();		
