@@ -237,9 +237,9 @@ namespace SyveRen
         {
             // Only one unnamed new class is allowed at a time; its name must be changed from the
             // placeholder before another is added.
-            foreach (Object c in listViewCodecs.Items)
+            foreach (ListViewItem c in listViewCodecs.Items)
             {
-                if (((ListViewItem)c).Text == newcodecname)
+                if (c.Text == newcodecname)
                 {
                     MessageBox.Show("Введите уникальное имя класса кодеков для добавленного ранее кодека");
                     return;
@@ -279,7 +279,7 @@ namespace SyveRen
             // The trailing "..." has no row and is never removed.
             if (listViewCodecs.SelectedItems.Count != 0 && listViewCodecs.SelectedItems[0].Index < ds_codecs.Tables["CodecClass"].Rows.Count)
             {
-                int newCodecIdx = listViewCodecs.SelectedItems[0].Index;
+                int delCodecIdx = listViewCodecs.SelectedItems[0].Index;
                 // Setting the name to "Deleted" before removal lets the deselection raised by
                 // Remove skip the "at least one codec" warning.
                 textCodecName.Text = "Deleted";
@@ -287,12 +287,12 @@ namespace SyveRen
 
                 // Only rows already in the database (nonzero Id) are queued for DELETE; a new row
                 // is just dropped from the table.
-                if (!ds_codecs.Tables["CodecClass"].Rows[newCodecIdx]["Id"].Equals(0))
-                    del_codecs.Add((ds_codecs.Tables["CodecClass"].Rows[newCodecIdx]["Id"]));   // не удаляем новые строки
+                if (!ds_codecs.Tables["CodecClass"].Rows[delCodecIdx]["Id"].Equals(0))
+                    del_codecs.Add((ds_codecs.Tables["CodecClass"].Rows[delCodecIdx]["Id"]));   // не удаляем новые строки
 
                 // The list item is removed before the row, so indexes of later items and rows
                 // shift together and stay aligned.
-                ds_codecs.Tables["CodecClass"].Rows.RemoveAt(newCodecIdx);
+                ds_codecs.Tables["CodecClass"].Rows.RemoveAt(delCodecIdx);
             }
         }
 
@@ -321,8 +321,8 @@ namespace SyveRen
                 int[] framerange;
                 // SubItems[1] holds the codec index, which chooses the allowed frame values; e.g.
                 // index 6 offers 1 to 9.
-                int kodond = int.Parse(listViewCodecsYes.Items[indx].SubItems[1].Text);
-                switch (kodond)
+                int codec = int.Parse(listViewCodecsYes.Items[indx].SubItems[1].Text);
+                switch (codec)
                 {
                     case 1:    // GSM 06.10
                     case 10:    // speex
@@ -357,7 +357,7 @@ namespace SyveRen
                 }
                 comboBoxFrame.SelectedValue = listViewCodecsYes.Items[indx].SubItems[2].Text;
 
-                labelCodec.Text = "Фреймы для кодека " + CodecName[kodond];
+                labelCodec.Text = "Фреймы для кодека " + CodecName[codec];
             }
             else
             {
