@@ -304,7 +304,6 @@ namespace SyveRen
 			}
 		}
 
-		#region Windows Form Designer generated code
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
@@ -825,6 +824,7 @@ namespace SyveRen
 			this.ResumeLayout(false);
 
 		}
+		#endregion
 
 	
 		/// <summary>
@@ -919,8 +919,6 @@ namespace SyveRen
 			// отобразить время и дни в профиле
 			SetTimeBoundsValues();
 		}
-		#endregion
 
-		#endregion
 	}
 }
